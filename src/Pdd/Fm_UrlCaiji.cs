@@ -13,9 +13,8 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using TianMaoTaoBao_WholePage;
-using TianMaoTaoBao_WholePage.common;
-using TianMaoTaoBao_WholePage.Model;
+using PddCaiji.common;
+using TbTmCaiji.Model;
 
 namespace Pdd
 {
@@ -589,7 +588,7 @@ namespace Pdd
                         string dom = Helper.GetDominStr(dp_name, csfs_token, cookie_ms, source, ref dpName);
                         if (dom == "cookie失效")
                         {
-                            string tokenAndCookie = Helper.GetTokenAndCookie();
+                            string tokenAndCookie = Helper.GetTokenAndCookie("4");
                             if (!string.IsNullOrEmpty(tokenAndCookie))
                             {
                                 if (tokenAndCookie.Contains("----"))
@@ -978,7 +977,7 @@ namespace Pdd
                 {
                     Helper.Write_txt(Directory.GetCurrentDirectory() + @"\GoodUrls.txt", domin, 1);
                     Thread.Sleep(500);
-                    INIhelp.SetValue("SendUrl", "1");
+                    IniHelper.SetValue("SendUrl", "1");
                 }
                 else
                 {

@@ -78,18 +78,18 @@ namespace PddCaiji
                             if (!string.IsNullOrEmpty(product_info))
                             {
 
-                                product_info = Helper.GetZhongjianStr(product_info, "<tbody class=\"J_productItemTbody\">", "</tbody>");
+                                product_info = Helper.GetZhongjianStr(product_info, "<tbody class=\"J_productItemTbody\">", "</tbody>", "", "", 1, 1);
 
-                                List<string> plist_entity = Helper.str_FindStr(product_info, "<tr>", "</tr>");
+                                List<string> plist_entity = Helper.str_FindStr(product_info, "<tr>", "</tr>", 0, true, false, false, "", "", "", "");
                                 if (plist_entity != null && plist_entity.Count > 0)
                                 {
                                     for (int i_shop = 0; i_shop < plist_entity.Count; i_shop++)
                                     {
                                         ms_model goodsModel = new ms_model();
 
-                                        goodsModel.title = Helper.GetZhongjianStr(plist_entity[i_shop], "<div class=\"fc-blue\">", "</div>");
-                                        goodsModel.goods_id = Helper.GetZhongjianStr(plist_entity[i_shop], "商品ID：", "<");
-                                        goodsModel.price= Helper.GetZhongjianStr(plist_entity[i_shop], "￥", "<");
+                                        goodsModel.title = Helper.GetZhongjianStr(plist_entity[i_shop], "<div class=\"fc-blue\">", "</div>", "", "", 1, 1);
+                                        goodsModel.goods_id = Helper.GetZhongjianStr(plist_entity[i_shop], "商品ID：", "<", "", "", 1, 1);
+                                        goodsModel.price= Helper.GetZhongjianStr(plist_entity[i_shop], "￥", "<", "", "", 1, 1);
 
                                         if (!list_zd_id.Contains(goodsModel.goods_id)&&!string.IsNullOrEmpty(goodsModel.goods_id))
                                         {
@@ -161,6 +161,7 @@ namespace PddCaiji
 
                             if (!System.IO.File.Exists(txtpath))
                             {
+                                System.IO.Directory.CreateDirectory(Application.StartupPath + "\\导出文件");
                                 System.IO.File.Create(txtpath).Dispose();
                             }
 

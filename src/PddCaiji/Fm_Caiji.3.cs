@@ -804,12 +804,14 @@ namespace PddCaiji
         #region 采集方式分组
         private void rb_zdcj_CheckedChanged(object sender, EventArgs e)
         {
-            tabControl2.SelectedIndex = 0;
+            if (rb_zdcj.Checked)
+                tabControl2.SelectedIndex = 0;
         }
 
         private void rb_gjccj_CheckedChanged(object sender, EventArgs e)
         {
-            tabControl2.SelectedIndex = 1;
+            if (rb_gjccj.Checked)
+                tabControl2.SelectedIndex = 1;
         }
 
         private void tabControl2_SelectedIndexChanged(object sender, EventArgs e)

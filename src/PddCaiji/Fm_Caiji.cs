@@ -382,6 +382,31 @@ namespace PddCaiji
 			}
 		}
 		
+		private void btn_Start_Click(object sender, EventArgs e)
+		{
+			this.stop_state = "";
+			string sortValue = "";
+			if (this.rb_order3.Checked)
+			{
+				sortValue = "3";
+			}
+			else if (this.rb_order4.Checked)
+			{
+				sortValue = "4";
+			}
+			else if (this.rb_order5.Checked)
+			{
+				sortValue = "5";
+			}
+			else if (this.rb_order8.Checked)
+			{
+				sortValue = "8";
+			}
+			System.Threading.Thread thread = new System.Threading.Thread(() => this.Th_Do(sortValue));
+			thread.IsBackground = true;
+			thread.Start();
+		}
+		
 		private void btn_enable(bool result)
 		{
 			this.btn_Start.Enabled = result;

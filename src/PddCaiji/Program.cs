@@ -72,8 +72,8 @@ namespace PddCaiji
 		public static AppInfo appInfo = AppInfo.Load();
 
 		/// <summary>
-		/// Helper reads index 1 as the app id, 4 as the user token, and 5 and 6 as the URL and post
-		/// body for token requests.
+		/// Helper reads index 1 as the app id, 4 as the user token, and 8 and 9 as the URL and post
+		/// body for token requests; Fm_Caiji_Load reads 5 and 6 as the expiry and server times.
 		/// </summary>
 		public static List<string> args_list = new List<string>();
 

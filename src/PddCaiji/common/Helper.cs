@@ -414,6 +414,36 @@ namespace PddCaiji.common
 		}
 
 		/// <summary>
+		/// True when the text holds at least one Chinese character.
+		/// </summary>
+		public static bool HasChinese(string str)
+		{
+			return Regex.IsMatch(str, "[\u4e00-\u9fa5]");
+		}
+
+		/// <summary>
+		/// Returns the runs of Chinese characters in the text: with type 1 all of them joined, e.g.
+		/// "a中b文" gives "中文", otherwise only the first run.
+		/// </summary>
+		public static string zhengZe_zhongwen(string str, int type)
+		{
+			MatchCollection matches = Regex.Matches(str, "[\u4e00-\u9fa5]+");
+			if (type == 1)
+			{
+				return string.Concat(matches.Cast<Match>().Select(m => m.Value));
+			}
+			return matches.Count > 0 ? matches[0].Value : "";
+		}
+
+		/// <summary>
+		/// Strips every HTML tag, e.g. "&lt;b&gt;新款&lt;/b&gt;T恤" gives "新款T恤".
+		/// </summary>
+		public static string RemoveHTMLTag(string str)
+		{
+			return Regex.Replace(str, "<[^>]*>", "");
+		}
+
+		/// <summary>
 		/// Returns the text between str_leftTxt and the next str_rightTxt, wrapped in the front and
 		/// after strings. DaoChaState 0 uses the last left marker and any other value the first, so
 		/// "x[1]y[2]" gives "2" or "1". DelState 0 trims, 2 removes all spaces, and other values
@@ -454,14 +484,14 @@ namespace PddCaiji.common
 		}
 
 		/// <summary>
-		/// Posts args_list[6] plus datatype to the URL in args_list[5] and returns data only when
+		/// Posts args_list[9] plus datatype to the URL in args_list[8] and returns data only when
 		/// the reply's state is "1", otherwise an empty string.
 		/// </summary>
 		public static string GetTokenAndCookie(string datatype)
 		{
 			string token = "";
-			string url = Program.args_list[5];
-			string postData = Program.args_list[6] + "&datatype=" + datatype;
+			string url = Program.args_list[8];
+			string postData = Program.args_list[9] + "&datatype=" + datatype;
 			string html = HttpHelper.HttpPost(url, postData, "gbk");
 			// Removes literal backslash-r-backslash-n text from the reply before it is parsed.
 			html = html.Replace("\\r\\n", "");
