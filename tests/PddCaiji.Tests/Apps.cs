@@ -66,8 +66,9 @@ namespace PddCaiji.Tests
     }
 
     /// <summary>
-    /// Starts the link grabber through its own Program.Main with one argument, on a UI thread of its
-    /// own.
+    /// Starts the link grabber through its own Program.Main with one argument, after the main
+    /// program (both share the settings store) and on its UI thread: Mono's drawing libraries are
+    /// not safe to use from two UI threads at once, so its message loop runs inside the other.
     /// </summary>
     public static class UrlCaijiApp
     {
@@ -75,9 +76,9 @@ namespace PddCaiji.Tests
 
         static UrlCaijiApp()
         {
-            StandIns.Ensure();
+            GC.KeepAlive(CaijiApp.Main);
             Fm_UrlCaiji found = null;
-            Ui.StartUiThread(() => typeof(Fm_UrlCaiji).Assembly.GetType("Pdd.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "1" } }));
+            Ui.Begin(CaijiApp.Main, () => typeof(Fm_UrlCaiji).Assembly.GetType("Pdd.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "1" } }));
             Ui.WaitUntil(() => (found = (Fm_UrlCaiji)Ui.OpenForm("Fm_UrlCaiji")) != null);
             Main = found;
         }
