@@ -179,7 +179,12 @@ namespace PddCaiji.Tests
             }
             Stopwatch watch = Stopwatch.StartNew();
             Process program = Process.Start(new ProcessStartInfo("mono", "PddCaiji.exe") { WorkingDirectory = dir, UseShellExecute = false });
-            Assert.True(program.WaitForExit(60000));
+            bool exited = program.WaitForExit(60000);
+            if (!exited)
+            {
+                program.Kill();
+            }
+            Assert.True(exited);
             Assert.True(watch.ElapsedMilliseconds > 1000);
             Assert.True(File.Exists(Path.Combine(dir, "商品链接保存到本地.txt")));
             string settings = File.ReadAllText(Path.Combine(dir, "AppInfo.ast"));
@@ -657,35 +662,33 @@ namespace PddCaiji.Tests
             Assert.True(Ui.On(w, () => C<RadioButton>(w, "rb_zdcj").Checked));
         }
 
+        /// <summary>
+        /// Types the range bounds, checks the goods found and empties the boxes again.
+        /// </summary>
+        private static void Narrow(Fm_Caiji w, long[] ids, params string[] boxesAndValues)
+        {
+            for (int i = 0; i < boxesAndValues.Length; i += 2)
+            {
+                Type(w, boxesAndValues[i], boxesAndValues[i + 1]);
+            }
+            Assert.Equal(ids, Ids(Search(w, "连衣裙", "1")));
+            for (int i = 0; i < boxesAndValues.Length; i += 2)
+            {
+                Type(w, boxesAndValues[i], "");
+            }
+        }
+
         [Fact]
         public void C11_ranges_merchant_types_brand_and_sort_narrow_the_search()
         {
             Fm_Caiji w = KeywordWindow();
-            Type(w, "tb_chengtuanjia1", "50");
-            Type(w, "tb_chengtuanjia2", "90");
-            Assert.Equal(new long[] { 880000002, 880000003 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "tb_chengtuanjia1", "");
-            Type(w, "tb_chengtuanjia2", "");
-
-            Type(w, "txt_Cj_jiage2", "50");
-            Assert.Equal(new long[] { 880000001 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "txt_Cj_jiage2", "");
-            Type(w, "tb_start_tk_rate", "20");
-            Assert.Equal(new long[] { 880000001, 880000003 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "tb_start_tk_rate", "");
-            Type(w, "tb_coupon_amount", "6");
-            Assert.Equal(new long[] { 880000003 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "tb_coupon_amount", "");
-            Type(w, "txt_xL1", "1000");
-            Type(w, "txt_xL2", "20000");
-            Assert.Equal(new long[] { 880000001, 880000002 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "txt_xL1", "");
-            Type(w, "txt_xL2", "");
-            Type(w, "tb_yongjin1", "8");
-            Assert.Equal(new long[] { 880000001, 880000002, 880000003 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "tb_yongjin1", "14");
-            Assert.Equal(new long[] { 880000003 }, Ids(Search(w, "连衣裙", "1")));
-            Type(w, "tb_yongjin1", "");
+            Narrow(w, new long[] { 880000002, 880000003 }, "tb_chengtuanjia1", "50", "tb_chengtuanjia2", "90");
+            Narrow(w, new long[] { 880000001 }, "txt_Cj_jiage2", "50");
+            Narrow(w, new long[] { 880000001, 880000003 }, "tb_start_tk_rate", "20");
+            Narrow(w, new long[] { 880000003 }, "tb_coupon_amount", "6");
+            Narrow(w, new long[] { 880000001, 880000002 }, "txt_xL1", "1000", "txt_xL2", "20000");
+            Narrow(w, new long[] { 880000001, 880000002, 880000003 }, "tb_yongjin1", "8");
+            Narrow(w, new long[] { 880000003 }, "tb_yongjin1", "14");
 
             Check(w, "cb_qiye", true);
             Check(w, "cb_qijiandian", true);

@@ -27,8 +27,9 @@ namespace PddCaiji.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            server = Process.Start(new ProcessStartInfo("python3", "\"" + Root + "/stubs/server/server.py\" --port " + port) { UseShellExecute = false });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+            // The server ends with this process: the shell stops it when the pipe from here closes.
+            string command = "python3 '" + Root + "/stubs/server/server.py' --port " + port + " & read line; kill $!";
+            server = Process.Start(new ProcessStartInfo("sh", "-c \"" + command + "\"") { UseShellExecute = false, RedirectStandardInput = true });
             Ui.WaitUntil(() =>
             {
                 try
