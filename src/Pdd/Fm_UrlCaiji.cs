@@ -512,6 +512,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -842,7 +843,7 @@ namespace Pdd
                         }
                         //绑定dgv
                         int graowindex = dgv_UrlCaiji.Rows.Add();
-                        dgv_UrlCaiji.Rows[graowindex].Cells[0].Value = count_jichu + 1;
+                        dgv_UrlCaiji.Rows[graowindex].Cells[0].Value = graowindex + 1;
                         dgv_UrlCaiji.Rows[graowindex].Cells[1].Value = false;//新加的列选择状态为全部不选
                         dgv_UrlCaiji.Rows[graowindex].Cells[2].Value = shangping_name;
                         dgv_UrlCaiji.Rows[graowindex].Cells[3].Value = shangping_url;
@@ -1296,7 +1297,7 @@ namespace Pdd
             try
             {
                 string panduan = "";
-                string guolv_str = txt_guolv.Text.Trim(' ');
+                string guolv_str = txt_guolv.Text.Trim(' ').Replace("\r\n", "\n").Replace("\n", "\r\n");
                 List<string> guolv_list = new List<string>();
                 if (!string.IsNullOrEmpty(guolv_str))
                 {
@@ -1349,7 +1350,7 @@ namespace Pdd
             {
                 string panduan = "";
                 List<string> guolv_list = new List<string>();
-                string guolv_str = txt_guolv.Text.Trim(' ');
+                string guolv_str = txt_guolv.Text.Trim(' ').Replace("\r\n", "\n").Replace("\n", "\r\n");
                 if (!string.IsNullOrEmpty(guolv_str))
                 {
                     if (guolv_str.Contains("\r\n"))
@@ -1564,6 +1565,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -1685,6 +1687,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -2156,6 +2159,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://detail.1688.com/offer/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -2454,6 +2458,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://detail.1688.com/offer/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -2636,6 +2641,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });
@@ -2908,6 +2914,7 @@ namespace Pdd
                     yema++;
                     for (int j = 0; j < goodList.Count; j++)
                     {
+                        if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.jd.com/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
                         this.Invoke(inv2, new object[] { rStrnew, "" });

@@ -457,7 +457,7 @@ namespace PddCaiji
 
                         String file = dlg.FileName;
                         //读取记事本信息  
-                        string userstr = System.IO.File.ReadAllText(file, System.Text.Encoding.Default);
+                        string userstr = System.IO.File.ReadAllText(file, System.Text.Encoding.Default).Replace("\r\n", "\n").Replace("\n", "\r\n");
                         if (!string.IsNullOrEmpty(userstr))
                         {
                             if (!userstr.Contains("\r\n"))
@@ -702,7 +702,7 @@ namespace PddCaiji
                 {
                     //根据过滤词过滤宝贝
                     string bl1 = "";
-                    string guolv_str = txt_guolv.Text.Trim(' ');
+                    string guolv_str = txt_guolv.Text.Trim(' ').Replace("\r\n", "\n").Replace("\n", "\r\n");
 
                     List<string> key_list = new List<string>();
 

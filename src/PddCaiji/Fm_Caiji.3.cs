@@ -50,6 +50,8 @@ namespace PddCaiji
             txt_geshu.Text = common.IniHelper.GetValue("Cishu");
             txt_Cj_jiage1.Text = common.Helper.GetValue("txt_Cj_jiage1");
             txt_Cj_jiage2.Text = common.Helper.GetValue("txt_Cj_jiage2");
+            txt_jiage1.Text = common.Helper.GetValue("txt_jiage1");
+            txt_jiage2.Text = common.Helper.GetValue("txt_jiage2");
             txt_xL1.Text = common.Helper.GetValue("txt_xL1");
             txt_xL2.Text = common.Helper.GetValue("txt_xL2");
             txt_DpDaoNum.Text = common.Helper.GetValue("txt_DpDaoNum");
@@ -387,7 +389,7 @@ namespace PddCaiji
                     string strs = "";
 
                     List<string> guolvlist = new List<string>();
-                    string guolv = txt_guolv.Text.Trim();
+                    string guolv = txt_guolv.Text.Trim().Replace("\r\n", "\n").Replace("\n", "\r\n");
                     if (!string.IsNullOrEmpty(guolv))
                     {
                         if (lv_goodsinfo.Items.Count > 0)
@@ -858,7 +860,7 @@ namespace PddCaiji
 
         private void btn_dakaiWz_Click(object sender, EventArgs e)
         {
-            string currdir = Application.StartupPath + "\\导出文件";
+            string currdir = Path.Combine(Application.StartupPath, "导出文件");
             if (Directory.Exists(currdir))
             {
                 Process.Start("explorer.exe", currdir);

@@ -385,6 +385,7 @@ namespace PddCaiji
 		private void btn_Start_Click(object sender, EventArgs e)
 		{
 			this.stop_state = "";
+			this.TotalNum = 0;
 			string sortValue = "";
 			if (this.rb_order3.Checked)
 			{
@@ -422,6 +423,7 @@ namespace PddCaiji
 			string text2 = "";
 			string text3 = "";
 			string caiji_dp_id = "";
+			this.zd_num = 0;
 			try
 			{
 				Fm_Caiji.setyema method = new Fm_Caiji.setyema(this.SetYeMa);
@@ -683,6 +685,10 @@ namespace PddCaiji
 								1,
 								suoyin
 							});
+						}
+						if (suoyin + 1 == this.lv_wangwanghao.Items.Count && base.IsHandleCreated)
+						{
+							base.Invoke(method3, new object[] { true });
 						}
 					}
 					else

@@ -92,6 +92,8 @@ namespace PddCaiji.Tests
             }
             Helper.SaveValue("txt_DpDaoNum", "");
             Helper.SaveValue("txt_TotalDaoNum", "");
+            Helper.SaveValue("txt_jiage1", "");
+            Helper.SaveValue("txt_jiage2", "");
             Helper.SaveValue("BaoYouType", "2");
             IniHelper.SetValue("SyBh", "");
             return CaijiApp.NewWindow();
@@ -221,7 +223,7 @@ namespace PddCaiji.Tests
             Fm_Caiji w = Window();
             AddShop(w, Shop);
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(file, "https://a.taobao.com/\r\nhttps://b.tmall.com/");
+            File.WriteAllText(file, "https://a.taobao.com/\nhttps://b.tmall.com/");
             Ui.Begin(w, () => C<ToolStripMenuItem>(w, "toolStripMenuItem1").PerformClick());
             Ui.AnswerFileDialog(file);
             Ui.WaitUntil(() => Rows(w, "lv_wangwanghao").Count == 3);
@@ -280,9 +282,15 @@ namespace PddCaiji.Tests
 
             AddShop(w, Shop);
             Type(w, "textBox3", "1");
-            Type(w, "textBox4", "3");
+            Type(w, "textBox4", "1");
             Collect(w, "采集完成", "采集完成");
             Assert.Equal(Links(ShopIds), Column(w, 4));
+            Ui.WaitUntil(() => Ui.On(w, () => C<Button>(w, "btn_Start").Enabled));
+
+            AddShop(w, TmallShop);
+            Type(w, "textBox4", "3");
+            Collect(w, "采集完成", "采集完成", "采集完成");
+            Assert.Equal(11, Rows(w, "lv_goodsinfo").Count);
         }
 
         [Fact]
@@ -291,17 +299,23 @@ namespace PddCaiji.Tests
             Fm_Caiji w = Window();
             Type(w, "txt_DpDaoNum", "2");
             AddShop(w, Shop);
+            Collect(w, "采集完成");
+            Assert.Equal(Links("612300000101", "612300000102"), Column(w, 4));
+
+            Type(w, "txt_DpDaoNum", "");
+            Type(w, "txt_TotalDaoNum", "3");
             AddShop(w, TmallShop);
-            Collect(w, "采集完成", "采集完成");
-            Assert.Equal(Links("612300000101", "612300000102", "623400000201", "623400000202"), Column(w, 4));
+            AddShop(w, Shop);
+            Collect(w, "采集完成", "采集停止", "未执行");
+            Assert.Equal(Links("612300000101", "612300000102", "623400000201", "623400000202", "623400000203"), Column(w, 4));
+            Ui.WaitUntil(() => Ui.On(w, () => C<Button>(w, "btn_Start").Enabled));
 
             w = Window();
-            Type(w, "txt_TotalDaoNum", "3");
-            AddShop(w, Shop);
+            Type(w, "txt_DpDaoNum", "6");
             AddShop(w, TmallShop);
-            Collect(w, "采集停止", "未执行");
-            Assert.Equal(Links("612300000101", "612300000102", "612300000103"), Column(w, 4));
-            Ui.WaitUntil(() => Ui.On(w, () => C<Button>(w, "btn_Start").Enabled));
+            AddShop(w, Shop);
+            Collect(w, "采集完成", "采集完成");
+            Assert.Equal(11, Rows(w, "lv_goodsinfo").Count);
         }
 
         [Fact]
@@ -509,11 +523,11 @@ namespace PddCaiji.Tests
             Assert.Equal(new[] { "39.9", "59", "128", "45.6" }, Column(w, 2));
             Assert.Equal(new[] { "1", "2", "3", "4" }, Column(w, 0));
 
-            Type(w, "txt_guolv", "毛毯\r\n蜡烛");
+            Type(w, "txt_guolv", "毛毯\n蜡烛");
             Click(w, "btn_guolv");
             Assert.Equal(new[] { "北欧风陶瓷马克杯大容量", "简约实木收纳置物架" }, Column(w, 1));
 
-            Type(w, "txt_guolv", "收纳");
+            Type(w, "txt_guolv", "收纳\n毛毯");
             Click(w, "btn_guolvbaoliu");
             Assert.Equal(new[] { "1|简约实木收纳置物架" }, Rows(w, "lv_goodsinfo").Select(r => r[0] + "|" + r[1]));
 
@@ -549,7 +563,7 @@ namespace PddCaiji.Tests
         public void C10_every_setting_is_saved_as_it_changes_and_shown_at_the_next_start()
         {
             Fm_Caiji w = Window();
-            string[] boxes = { "txt_Cj_jiage1", "txt_Cj_jiage2", "txt_xL1", "txt_xL2", "txt_DpDaoNum", "txt_keyDaoNum", "txt_TotalDaoNum", "tb_chengtuanjia1", "tb_chengtuanjia2", "tb_yongjin1", "tb_yongjin2", "tb_start_tk_rate", "tb_end_tk_rate", "tb_coupon_amount", "tb_coupon_amount2" };
+            string[] boxes = { "txt_jiage1", "txt_jiage2", "txt_Cj_jiage1", "txt_Cj_jiage2", "txt_xL1", "txt_xL2", "txt_DpDaoNum", "txt_keyDaoNum", "txt_TotalDaoNum", "tb_chengtuanjia1", "tb_chengtuanjia2", "tb_yongjin1", "tb_yongjin2", "tb_start_tk_rate", "tb_end_tk_rate", "tb_coupon_amount", "tb_coupon_amount2" };
             string[] checks = { "cb_has_coupon", "cb_brand", "cb_geren", "cb_qiye", "cb_qijiandian", "cb_zhuanmaidian", "cb_zhuanyingdian", "cb_putongdian", "cb_SaveTxt", "cb_save_txt2" };
             for (int i = 0; i < boxes.Length; i++)
             {
@@ -563,8 +577,6 @@ namespace PddCaiji.Tests
             }
             Ui.On(w, () => C<ComboBox>(w, "comboBox1").SelectedIndex = 9);
             Assert.Equal("9", Helper.GetValue("sort"));
-            Type(w, "txt_jiage1", "5");
-            Assert.Equal("5", Helper.GetValue("txt_jiage1"));
 
             Fm_Caiji next = CaijiApp.NewWindow();
             Ui.On(next, () =>
@@ -720,7 +732,7 @@ namespace PddCaiji.Tests
             Ui.On(w, () => C<TabControl>(w, "tabControl2").SelectedIndex = 0);
             Click(w, "btn_dakaiWz");
             Assert.True(Directory.Exists(folder));
-            StandIns.Opened("explorer " + CaijiApp.Dir);
+            StandIns.Opened("explorer " + folder);
         }
     }
 }

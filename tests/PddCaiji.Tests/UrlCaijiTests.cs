@@ -223,6 +223,8 @@ namespace PddCaiji.Tests
             Click(w, "btn_del_goods");
             Assert.Equal(new[] { "1|简约实木收纳置物架" }, Grid(w).Select(r => r[0] + "|" + r[2]));
             Assert.Equal("共1", Header(w));
+            Grab(w, "btn_zhuaQuKey");
+            Assert.Equal(new[] { "1", "2", "3", "4" }, Grid(w).Select(r => r[0]));
             CellClick(w, 3, 0);
             WaitPage(w, "https://item.taobao.com/item.htm?id=612300000103");
         }
@@ -236,10 +238,13 @@ namespace PddCaiji.Tests
             Ui.On(w, () => C<TextBox>(w, "txt_jiage1").Text = "50");
             Click(w, "btn_Shaixuan");
             Assert.Equal(new[] { "1|59.00", "2|128.00" }, Grid(w).Select(r => r[0] + "|" + r[4]));
-            Ui.On(w, () => C<TextBox>(w, "txt_guolv").Text = "毛毯");
+            Ui.On(w, () => C<TextBox>(w, "txt_guolv").Text = "马克杯\n毛毯");
             Click(w, "btn_guolv");
             Assert.Equal(new[] { "1|简约实木收纳置物架" }, Grid(w).Select(r => r[0] + "|" + r[2]));
-            Ui.On(w, () => C<TextBox>(w, "txt_guolv").Text = "马克杯\r\n毛毯");
+            Ui.On(w, () => C<TextBox>(w, "txt_guolv").Text = "收纳\n毛毯");
+            Click(w, "btn_guolvbaoliu");
+            Assert.Equal(new[] { "1|简约实木收纳置物架" }, Grid(w).Select(r => r[0] + "|" + r[2]));
+            Ui.On(w, () => C<TextBox>(w, "txt_guolv").Text = "马克杯");
             Click(w, "btn_guolvbaoliu");
             Assert.Empty(Grid(w));
 
@@ -273,10 +278,26 @@ namespace PddCaiji.Tests
             Ui.WaitUntil(() => Ui.Get<string>(w, "zhuaqu_state") == "1");
             Assert.Equal(3, Grid(w).Count);
 
+            string page = Path.Combine(StandIns.Root, "stubs", "server", "pages", "bigshop.taobao.com", "search.htm");
+            Directory.CreateDirectory(Path.GetDirectoryName(page));
+            File.WriteAllText(page, "<div class=\"J_TItems\">" + string.Concat(Enumerable.Range(1, 800).Select(i => "<dl data-id=\"" + i + "\"><img alt=\"t" + i + "\"><span class=\"c-price\">1</span></dl>")) + "<div class=\"pagination\">");
+            try
+            {
+                Go(w, "https://bigshop.taobao.com/search.htm");
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(page), true);
+            }
             Click(w, "btn_zhuaQuKey");
+            Ui.WaitUntil(() => Grid(w).Count > 10);
             Click(w, "btn_stop");
             Assert.Equal("1", Ui.Get<string>(w, "stop_state"));
             Assert.True(Ui.On(w, () => C<Button>(w, "btn_zhuandao").Enabled && C<Button>(w, "btn_Enter").Enabled));
+            int rows = Grid(w).Count;
+            Thread.Sleep(1000);
+            Assert.Equal(rows, Grid(w).Count);
+            Assert.True(rows < 800);
         }
 
         // ---------- U5 tutorial ----------
