@@ -142,16 +142,19 @@ namespace Pdd
             ltcook = "";
             var visitor = new CookieVisitor();
             visitor.SendCookie += visitor_SendCookie;
+            visitor.Visited += () =>
+            {
+                if (e.Browser.MainFrame.Url.Contains("aliance.1688.com/search.html?"))
+                {
+                    Helper.SaveValue("cookie", ltcook);
+                }
+            };
             var cookieManager = Cef.GetGlobalCookieManager();
             cookieManager.VisitAllCookies(visitor);
             Dictionary<string, string> dic = MyCookies;
             string mh5 = null;
             MyCookies.TryGetValue("_m_h5_tk", out mh5);
             string DanqianYe = e.Browser.MainFrame.Url;
-            if (e.Browser.MainFrame.Url.Contains("aliance.1688.com/search.html?"))
-            {
-                Helper.SaveValue("cookie", ltcook);
-            }
         }
         #endregion
         #region//读取cookie
@@ -528,6 +531,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 MessageBox.Show("抓取出错！");
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
@@ -1002,7 +1007,7 @@ namespace Pdd
             {
                 if (s1.ShowDialog() == DialogResult.OK)
                 {
-                    StreamWriter sw = new StreamWriter(s1.FileName, true, Encoding.Default);
+                    StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
                     string domin = "";
                     for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                     {
@@ -1082,6 +1087,7 @@ namespace Pdd
         private void btn_stop_Click(object sender, EventArgs e)
         {
             stop_state = "1";
+            if (thr != null && (thr.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0) thr.Resume();
             thr = null;
             btn_houtui.Enabled = true;
             btn_Qianjin.Enabled = true;
@@ -1114,7 +1120,7 @@ namespace Pdd
         #region//继续采集
         private void btn_jixu_Click(object sender, EventArgs e)
         {
-            if (thr == null) return;
+            if (thr == null || (thr.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) == 0) return;
             thr.Resume();
             btn_Quanxuan.Enabled = false;
             btn_Quanbuxuan.Enabled = false;
@@ -1147,7 +1153,7 @@ namespace Pdd
             {
                 if (s1.ShowDialog() == DialogResult.OK)
                 {
-                    StreamWriter sw = new StreamWriter(s1.FileName, true, Encoding.Default);
+                    StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
                     string domin = "";
                     for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                     {
@@ -1175,7 +1181,7 @@ namespace Pdd
                 {
                     if (s1.ShowDialog() == DialogResult.OK)
                     {
-                        StreamWriter sw = new StreamWriter(s1.FileName, true, Encoding.Default);
+                        StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
                         string domin = "";
                         for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                         {
@@ -1215,7 +1221,8 @@ namespace Pdd
                         for (int i = dgv_UrlCaiji.Rows.Count - 1; i >= 0; i--)
                         {
                             string jiage_str = dgv_UrlCaiji.Rows[i].Cells[4].Value.ToString();
-                            double jiage = Convert.ToDouble(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str);
+                            double jiage;
+                            if (!double.TryParse(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str, out jiage)) continue;//价格不是数字的行不筛选
                             if (jiage1 > jiage)
                             {
                                 dgv_UrlCaiji.Rows.Remove(dgv_UrlCaiji.Rows[i]);
@@ -1233,7 +1240,8 @@ namespace Pdd
                         {
                             int hangshu = dgv_UrlCaiji.Rows[i].Index;
                             string jiage_str = dgv_UrlCaiji.Rows[i].Cells[4].Value.ToString();
-                            double jiage = Convert.ToDouble(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str);
+                            double jiage;
+                            if (!double.TryParse(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str, out jiage)) continue;//价格不是数字的行不筛选
                             if (jiage2 < jiage)
                             {
                                 dgv_UrlCaiji.Rows.Remove(dgv_UrlCaiji.Rows[i]);
@@ -1252,7 +1260,8 @@ namespace Pdd
                         {
                             int hangshu = dgv_UrlCaiji.Rows[i].Index;
                             string jiage_str = dgv_UrlCaiji.Rows[i].Cells[4].Value.ToString();
-                            double jiage = Convert.ToDouble(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str);
+                            double jiage;
+                            if (!double.TryParse(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str, out jiage)) continue;//价格不是数字的行不筛选
                             if (jiage1 > jiage || jiage2 < jiage)
                             {
                                 dgv_UrlCaiji.Rows.Remove(dgv_UrlCaiji.Rows[i]);
@@ -1581,6 +1590,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
 
@@ -1703,6 +1714,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
 
@@ -1775,6 +1788,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
 
@@ -2176,6 +2191,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 MessageBox.Show("抓取出错！");
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
@@ -2475,6 +2492,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 MessageBox.Show("抓取出错！");
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
@@ -2657,6 +2676,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
 
@@ -2930,6 +2951,8 @@ namespace Pdd
             }
             catch (Exception ex)
             {
+                zhuaqu_state = "1";
+                this.Invoke(new upBtn(upbtn_state), new object[] { true });
                 MessageBox.Show("抓取出错！");
                 Helper.jilu_error(ex.Message + "|" + ex.StackTrace, "zhuqu");
             }
@@ -2945,8 +2968,13 @@ namespace Pdd
         public class CookieVisitor : ICookieVisitor
         {
             public event Action<CefSharp.Cookie> SendCookie;
+            public event Action Visited;//所有cookie读取完成后
             public void Dispose()
             {
+                if (Visited != null)
+                {
+                    Visited();
+                }
             }
             public bool Visit(CefSharp.Cookie cookie, int count, int total, ref bool deleteCookie)
             {

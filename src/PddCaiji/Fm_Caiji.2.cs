@@ -336,7 +336,7 @@ namespace PddCaiji
             {
 
 
-                return "";
+                return "停止";
 
             }
 
@@ -894,7 +894,7 @@ namespace PddCaiji
                     {
                         if (sfd.ShowDialog() == DialogResult.OK)
                         {
-                            System.IO.StreamWriter sw = new System.IO.StreamWriter(sfd.FileName, true, System.Text.Encoding.Default);
+                            System.IO.StreamWriter sw = new System.IO.StreamWriter(sfd.FileName, false, System.Text.Encoding.Default);
 
                             string goodsstr = "";
 
@@ -937,7 +937,7 @@ namespace PddCaiji
                     {
                         if (sfd.ShowDialog() == DialogResult.OK)
                         {
-                            System.IO.StreamWriter sw = new System.IO.StreamWriter(sfd.FileName, true, System.Text.Encoding.Default);
+                            System.IO.StreamWriter sw = new System.IO.StreamWriter(sfd.FileName, false, System.Text.Encoding.Default);
 
                             string goodsstr = "";
 

@@ -627,7 +627,7 @@ namespace PddCaiji
                         saveFileDialog.Filter = "txt Files(*.txt)|*.txt";
                         if (saveFileDialog.ShowDialog() == DialogResult.OK)
                         {
-                            StreamWriter writer = new StreamWriter(saveFileDialog.FileName, true, Encoding.Default);
+                            StreamWriter writer = new StreamWriter(saveFileDialog.FileName, false, Encoding.Default);
                             string strs = "";
                             for (int i = 0; i < lv_goodsinfo.SelectedItems.Count; i++)
                             {
@@ -684,7 +684,7 @@ namespace PddCaiji
                         saveFileDialog.Filter = "txt Files(*.txt)|*.txt";
                         if (saveFileDialog.ShowDialog() == DialogResult.OK)
                         {
-                            StreamWriter writer = new StreamWriter(saveFileDialog.FileName, true, Encoding.Default);
+                            StreamWriter writer = new StreamWriter(saveFileDialog.FileName, false, Encoding.Default);
                             string strs = "";
                             for (int i = 0; i < lv_goodsinfo.SelectedItems.Count; i++)
                             {
@@ -917,7 +917,7 @@ namespace PddCaiji
                             saveFileDialog.Filter = "txt Files(*.txt)|*.txt";
                             if (saveFileDialog.ShowDialog() == DialogResult.OK)
                             {
-                                StreamWriter writer = new StreamWriter(saveFileDialog.FileName, true, Encoding.Default);
+                                StreamWriter writer = new StreamWriter(saveFileDialog.FileName, false, Encoding.Default);
                                 string strs = "";
                                 for (int i = 0; i < lv_goodsinfo.Items.Count; i++)
                                 {
@@ -937,7 +937,7 @@ namespace PddCaiji
                 }
             }
             catch(Exception ex){
-                
+                MessageBox.Show(ex.Message);
             }
         }
 

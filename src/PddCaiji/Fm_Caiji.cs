@@ -21,7 +21,7 @@ namespace PddCaiji
 			string text = "";
 			System.Collections.Generic.Dictionary<string, object> dictionary = new System.Collections.Generic.Dictionary<string, object>();
 			dictionary.Add("type", "pdd.ddk.goods.search");
-			dictionary.Add("keyword", keyword);
+			dictionary.Add("keyword", keyword.Replace("\\", "\\\\").Replace("\"", "\\\""));
 			dictionary.Add("page", yema);
 			if (common.Helper.GetValue("cb_brand") == "1")
 			{
@@ -788,6 +788,10 @@ namespace PddCaiji
 			}
 			catch (Exception)
 			{
+				if (suoyin + 1 == this.lv_wangwanghao.Items.Count && base.IsHandleCreated)
+				{
+					base.Invoke(new Fm_Caiji.Setbtn(this.btn_enable), new object[] { true });
+				}
 			}
 			return text;
 		}

@@ -2,9 +2,9 @@
  * Fetches a web page through direct WinINet calls and returns it as text. GetHtml runs the whole
  * chain in order: a session handle from InternetOpen, a connection handle to the URL's host and
  * port, a GET request handle for the path and query, a send, a chunked read loop, and finally
- * closing all three handles child-first. The body is buffered as raw bytes and decoded only at the
- * end with the encoding the caller names. Each call builds and tears down its own handles, so no
- * network state outlives a call.
+ * closing all three handles child-first; a failed send then throws a WebException. The body is
+ * buffered as raw bytes and decoded only at the end with the encoding the caller names. Each call
+ * builds and tears down its own handles, so no network state outlives a call.
  */
 using System;
 using System.Collections.Generic;
@@ -54,6 +54,11 @@ namespace Wininet86Helper
         /// 重新載入文件
         /// </summary>
         public const uint INTERNET_FLAG_RELOAD = 0x80000000;
+
+        /// <summary>
+        /// 使用SSL/TLS(https)
+        /// </summary>
+        public const uint INTERNET_FLAG_SECURE = 0x00800000;
 
 
 
@@ -175,7 +180,7 @@ namespace Wininet86Helper
         /// <summary>
         /// bianma names the encoding given to Encoding.GetEncoding, for example "utf-8". An unknown
         /// name throws ArgumentException only after the download has finished and the handles are
-        /// closed.
+        /// closed, and so does WebException when the request could not be sent.
         /// </summary>
         public string GetHtml(string url, string bianma)
         {
@@ -197,12 +202,14 @@ namespace Wininet86Helper
                               0);
 
             // NO_CACHE_WRITE together with RELOAD forces a fresh download from the server and
-            // keeps the response out of the local cache. The null referer means no Referer header
-            // is sent.
+            // keeps the response out of the local cache; SECURE opens an https address over TLS.
+            // The null referer means no Referer header is sent.
             IntPtr hrequest = HttpOpenRequest(hConnect, "GET", aUri.PathAndQuery, HTTP_VERSION, null, null,
-                              INTERNET_FLAG_NO_CACHE_WRITE | INTERNET_FLAG_RELOAD, 0);
+                              INTERNET_FLAG_NO_CACHE_WRITE | INTERNET_FLAG_RELOAD | (aUri.Scheme == Uri.UriSchemeHttps ? INTERNET_FLAG_SECURE : 0), 0);
 
-            bool hrequest2 = HttpSendRequest(hrequest, null, 0, 0, 0);
+            // The headers added with AddHeader, one "name: value" line each.
+            string headers = string.Concat(headerList.Select(h => h.Key + ": " + h.Value + "\r\n"));
+            bool hrequest2 = HttpSendRequest(hrequest, headers, (uint)headers.Length, 0, 0);
 
             int g_ciLen;
             int dwByteRead;
@@ -238,6 +245,10 @@ namespace Wininet86Helper
             var c2 = InternetCloseHandle(hrequest);
             var c1 = InternetCloseHandle(hConnect);
             var c = InternetCloseHandle(hOpen);
+            if (!hrequest2)
+            {
+                throw new System.Net.WebException("HttpSendRequest failed: " + url);
+            }
 
             // Decoding once over the whole buffer keeps multi-byte characters intact even when
             // they straddle two 1024-byte chunks.

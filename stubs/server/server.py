@@ -250,6 +250,9 @@ class Handler(BaseHTTPRequestHandler):
 
     def route(self):
         url = urlsplit(self.path)
+        if url.scheme == "http" and url.port == 443:  # as a TLS port answers plain HTTP
+            return self.reply(400, "<html><body>400 plain HTTP request sent to HTTPS port</body></html>",
+                              "text/html; charset=utf-8")
         host = url.hostname if url.scheme else (self.headers.get("Host") or "").split(":")[0]
         host, path = (host or "").lower(), url.path or "/"
         query = {k: v[0] for k, v in parse_qs(url.query, keep_blank_values=True).items()}

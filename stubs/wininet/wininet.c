@@ -1,7 +1,9 @@
 /*
  * Stand-in for Windows' wininet.dll (built as libwininet.so): the six calls of a plain page
- * download. HttpSendRequest sends one HTTP/1.0 request, through the proxy named by http_proxy
- * (or HTTP_PROXY) when one is set, and keeps the response body for InternetReadFile.
+ * download. HttpSendRequest sends one HTTP/1.0 request with the caller's extra headers, through
+ * the proxy named by http_proxy (or HTTP_PROXY) when one is set, and keeps the response body for
+ * InternetReadFile. A request opened with INTERNET_FLAG_SECURE names an https address, which only
+ * the proxy can fetch: this stand-in speaks no TLS itself.
  */
 #include <netdb.h>
 #include <stdint.h>
@@ -19,6 +21,7 @@ typedef struct Handle
     char *path;
     char *body;
     uint32_t port;
+    int secure;
     size_t length;
     size_t offset;
 } Handle;
@@ -89,6 +92,7 @@ void *HttpOpenRequest(void *connect, const char *verb, const char *path, const c
         request->port = connection->port;
         request->verb = strdup(verb != NULL && verb[0] != '\0' ? verb : "GET");
         request->path = strdup(path != NULL && path[0] != '\0' ? path : "/");
+        request->secure = (flags & 0x00800000) != 0; /* INTERNET_FLAG_SECURE */
     }
     return request;
 }
@@ -128,24 +132,28 @@ int32_t HttpSendRequest(void *request, const char *headers, uint32_t headersLeng
     {
         proxy = NULL;
     }
-    if (handle == NULL || handle->verb == NULL)
+    if (handle == NULL || handle->verb == NULL || (handle->secure && proxy == NULL))
     {
         return 0;
     }
-    snprintf(authority, sizeof authority, handle->port == 80 ? "%s" : "%s:%u", handle->host, (unsigned)handle->port);
+    /* The length is left aside: the marshalled text may be longer in bytes than in characters. */
+    headers = headers != NULL ? headers : "";
+    snprintf(authority, sizeof authority, handle->port == (handle->secure ? 443 : 80) ? "%s" : "%s:%u", handle->host,
+             (unsigned)handle->port);
     fd = proxy != NULL ? connect_to(proxyHost, proxyPort) : connect_to(handle->host, handle->port);
     if (fd < 0)
     {
         return 0;
     }
-    message = malloc(strlen(handle->verb) + strlen(handle->path) + 2 * strlen(authority) + 64);
+    message = malloc(strlen(handle->verb) + strlen(handle->path) + 2 * strlen(authority) + strlen(headers) + 64);
     if (message == NULL)
     {
         close(fd);
         return 0;
     }
-    length = sprintf(message, "%s %s%s%s HTTP/1.0\r\nHost: %s\r\nConnection: close\r\n\r\n", handle->verb,
-                     proxy != NULL ? "http://" : "", proxy != NULL ? authority : "", handle->path, authority);
+    length = sprintf(message, "%s %s%s%s HTTP/1.0\r\nHost: %s\r\n%sConnection: close\r\n\r\n", handle->verb,
+                     proxy == NULL ? "" : handle->secure ? "https://" : "http://", proxy != NULL ? authority : "",
+                     handle->path, authority, headers);
     while (i < (size_t)length && (n = send(fd, message + i, (size_t)length - i, MSG_NOSIGNAL)) > 0)
     {
         i += (size_t)n;

@@ -3,11 +3,16 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DotRas;
 using Newtonsoft.Json.Linq;
 using PddCaiji.common;
+using Wininet86Helper;
 using Xunit;
 
 namespace PddCaiji.Tests
@@ -406,6 +411,46 @@ namespace PddCaiji.Tests
             Helper.SaveValue("BaoYouType", baoYouType);
             CollectShop(w);
             Assert.Equal(Links(ids), Column(w, 4));
+        }
+
+        [Fact]
+        public void C6_the_detail_fetcher_opens_https_sends_added_headers_and_reports_a_failed_send()
+        {
+            string detail = "acs.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22612300000101%22%7D";
+            Assert.Contains("调用成功", new Wininet86().GetHtml("https://" + detail, "utf-8"));
+
+            // The test stands as the proxy, to see the request the fetcher sends.
+            string proxy = Environment.GetEnvironmentVariable("http_proxy");
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+                Wininet86 fetcher = new Wininet86();
+                fetcher.AddHeader("Referer", "https://shop101.taobao.com/");
+                Task<string> page = Task.Run(() => fetcher.GetHtml("http://" + detail, "utf-8"));
+                string request = "";
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    StreamReader reader = new StreamReader(client.GetStream());
+                    for (string line = reader.ReadLine(); !string.IsNullOrEmpty(line); line = reader.ReadLine())
+                    {
+                        request += line + "\n";
+                    }
+                    byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.0 200 OK\r\n\r\n调用成功");
+                    client.GetStream().Write(reply, 0, reply.Length);
+                }
+                Assert.Equal("调用成功", page.Result);
+                Assert.Contains("\nReferer: https://shop101.taobao.com/\n", request);
+
+                listener.Stop();
+                Assert.Throws<WebException>(() => fetcher.GetHtml("http://" + detail, "utf-8"));
+            }
+            finally
+            {
+                listener.Stop();
+                Environment.SetEnvironmentVariable("http_proxy", proxy);
+            }
         }
 
         // ---------- C7 dial-up ----------

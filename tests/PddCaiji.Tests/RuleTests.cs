@@ -23,7 +23,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void Comparer_orders_numbers_by_value_ranges_by_their_low_end_and_text_by_culture()
+        public void Comparer_orders_numbers_by_value_ranges_by_their_low_end_and_other_cells_as_text_and_keeps_the_cells()
         {
             Assert.Equal(-1, Compare(2, 0, "9", "10"));
             Assert.Equal(1, Compare(2, 1, "9", "10"));
@@ -33,6 +33,10 @@ namespace PddCaiji.Tests
             Assert.True(Compare(1, 0, "b", "a") > 0);
             Assert.True(Compare(1, 1, "b", "a") < 0);
             Assert.Equal(-1, Compare(4, 0, "https://item.taobao.com/item.htm?id=9", "https://item.taobao.com/item.htm?id=10"));
+            Assert.Equal(-1, Compare(4, 0, "", "https://item.taobao.com/item.htm?id=9"));
+            Assert.True(Compare(2, 0, "5", "面议") < 0);
+            Assert.True(Compare(2, 1, "5", "面议") > 0);
+            Assert.True(Compare(2, 1, "面议", "5") < 0);
         }
 
         [Fact]
@@ -44,6 +48,14 @@ namespace PddCaiji.Tests
             Assert.Equal("a b", Helper.GetZhongjianStr("[ a b ]", "[", "]", "", "", 1, 0));
             Assert.Equal("(ab)", Helper.GetZhongjianStr("[ a b ]", "[", "]", "(", ")", 1, 2));
             Assert.Equal("", Helper.GetZhongjianStr("x1y2", "[", "]", "", "", 1, 1));
+            Assert.Equal("", Helper.GetZhongjianStr("x[1", "[", "]", "", "", 1, 1));
+            Assert.Equal("", Helper.GetZhongjianStr("x[1]y[2", "[", "]", "", "", 0, 1));
+        }
+
+        [Fact]
+        public void UrlEncode_escapes_spaces_and_upper_cases_the_escapes()
+        {
+            Assert.Equal("a+b%2Fc", Helper.UrlEncode("a b/c"));
         }
 
         [Fact]

@@ -103,6 +103,24 @@ namespace PddCaiji.Tests
             return File.ReadAllText(path);
         }
 
+        /// <summary>
+        /// Loads a shop page of the goods t1, t2, ... at these prices, served for this load alone.
+        /// </summary>
+        private static void GoShopPage(Fm_UrlCaiji w, string host, IEnumerable<string> prices)
+        {
+            string page = Path.Combine(StandIns.Root, "stubs", "server", "pages", host, "search.htm");
+            Directory.CreateDirectory(Path.GetDirectoryName(page));
+            File.WriteAllText(page, "<div class=\"J_TItems\">" + string.Concat(prices.Select((price, i) => "<dl data-id=\"" + (i + 1) + "\"><img alt=\"t" + (i + 1) + "\"><span class=\"c-price\">" + price + "</span></dl>")) + "<div class=\"pagination\">");
+            try
+            {
+                Go(w, "https://" + host + "/search.htm");
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(page), true);
+            }
+        }
+
         private static Fm_UrlCaiji GrabShopPage()
         {
             Fm_UrlCaiji w = Window();
@@ -259,6 +277,13 @@ namespace PddCaiji.Tests
             });
             Click(w, "btn_tihuan");
             Assert.Equal("北欧风骨瓷马克杯大容量", Grid(w)[0][2]);
+
+            w = Window();
+            GoShopPage(w, "rangeshop.taobao.com", new[] { "15.00", "12.00-30.00", "39.90" });
+            Grab(w, "btn_zhuaQuKey");
+            Ui.On(w, () => C<TextBox>(w, "txt_jiage1").Text = "20");
+            Click(w, "btn_Shaixuan");
+            Assert.Equal(new[] { "1|12.00-30.00", "2|39.90" }, Grid(w).Select(r => r[0] + "|" + r[4]));
         }
 
         [Fact]
@@ -278,20 +303,14 @@ namespace PddCaiji.Tests
             Ui.WaitUntil(() => Ui.Get<string>(w, "zhuaqu_state") == "1");
             Assert.Equal(3, Grid(w).Count);
 
-            string page = Path.Combine(StandIns.Root, "stubs", "server", "pages", "bigshop.taobao.com", "search.htm");
-            Directory.CreateDirectory(Path.GetDirectoryName(page));
-            File.WriteAllText(page, "<div class=\"J_TItems\">" + string.Concat(Enumerable.Range(1, 800).Select(i => "<dl data-id=\"" + i + "\"><img alt=\"t" + i + "\"><span class=\"c-price\">1</span></dl>")) + "<div class=\"pagination\">");
-            try
-            {
-                Go(w, "https://bigshop.taobao.com/search.htm");
-            }
-            finally
-            {
-                Directory.Delete(Path.GetDirectoryName(page), true);
-            }
+            GoShopPage(w, "bigshop.taobao.com", Enumerable.Repeat("1", 800));
             Click(w, "btn_zhuaQuKey");
             Ui.WaitUntil(() => Grid(w).Count > 10);
+            Click(w, "btn_jixu");
+            Click(w, "btn_zanting");
+            Thread worker = Ui.Get<Thread>(w, "thr");
             Click(w, "btn_stop");
+            Assert.True(worker.Join(5000));
             Assert.Equal("1", Ui.Get<string>(w, "stop_state"));
             Assert.True(Ui.On(w, () => C<Button>(w, "btn_zhuandao").Enabled && C<Button>(w, "btn_Enter").Enabled));
             int rows = Grid(w).Count;

@@ -302,7 +302,7 @@ namespace PddCaiji.common
 			foreach (char ch in str)
 			{
 				string encoded = HttpUtility.UrlEncode(ch.ToString());
-				if (encoded.Length > 1)
+				if (encoded != ch.ToString())
 				{
 					builder.Append(encoded.ToUpper());
 				}
@@ -445,9 +445,9 @@ namespace PddCaiji.common
 
 		/// <summary>
 		/// Returns the text between str_leftTxt and the next str_rightTxt, wrapped in the front and
-		/// after strings. DaoChaState 0 uses the last left marker and any other value the first, so
-		/// "x[1]y[2]" gives "2" or "1". DelState 0 trims, 2 removes all spaces, and other values
-		/// leave the text as is.
+		/// after strings, or "" when either marker is missing. DaoChaState 0 uses the last left
+		/// marker and any other value the first, so "x[1]y[2]" gives "2" or "1". DelState 0 trims,
+		/// 2 removes all spaces, and other values leave the text as is.
 		/// </summary>
 		public static string GetZhongjianStr(string str_totalTxt, string str_leftTxt, string str_rightTxt, string str_frontTxt, string str_afterTxt, int DaoChaState, int DelState)
 		{
@@ -458,6 +458,7 @@ namespace PddCaiji.common
 				if (left >= 0)
 				{
 					int right = str_totalTxt.IndexOf(str_rightTxt, left + str_leftTxt.Length);
+					if (right < 0) return "";
 					result = str_totalTxt.Substring(left + str_leftTxt.Length, right - left - str_leftTxt.Length);
 					result = str_frontTxt + result + str_afterTxt;
 				}
@@ -468,6 +469,7 @@ namespace PddCaiji.common
 				if (left >= 0)
 				{
 					int right = str_totalTxt.IndexOf(str_rightTxt, left + str_leftTxt.Length);
+					if (right < 0) return "";
 					result = str_totalTxt.Substring(left + str_leftTxt.Length, right - left - str_leftTxt.Length);
 					result = str_frontTxt + result + str_afterTxt;
 				}
@@ -605,9 +607,9 @@ namespace PddCaiji.common
 		}
 
 		/// <summary>
-		/// Fetches the item detail JSON up to ten times until the reply contains the success
-		/// marker, then reads data.apiStack[0].value, itself a JSON string, and its
-		/// delivery.postage text.
+		/// Fetches the item detail JSON up to ten times, a failed fetch included, until the reply
+		/// contains the success marker, then reads data.apiStack[0].value, itself a JSON string,
+		/// and its delivery.postage text.
 		/// </summary>
 		public static bool PanDuanYunFei(string goodid)
 		{
@@ -619,7 +621,14 @@ namespace PddCaiji.common
 				string html = "";
 				for (int i = 0; i < 10; i++)
 				{
-					html = wininet.GetHtml(url, "utf-8");
+					try
+					{
+						html = wininet.GetHtml(url, "utf-8");
+					}
+					catch (System.Net.WebException)
+					{
+						continue;
+					}
 					if (html.Contains("调用成功"))
 					{
 						break;

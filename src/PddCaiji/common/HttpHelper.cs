@@ -57,13 +57,15 @@ namespace PddCaiji.common
                 }
                 // GetResponse throws WebException both on network errors and on non-success status
                 // codes, so both cases reach the catch.
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                StreamReader myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding(bianma));
-                string retString = myStreamReader.ReadToEnd();
-                myStreamReader.Close();
-                responseStream.Close();
-                return retString;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Stream responseStream = response.GetResponseStream();
+                    StreamReader myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding(bianma));
+                    string retString = myStreamReader.ReadToEnd();
+                    myStreamReader.Close();
+                    responseStream.Close();
+                    return retString;
+                }
             }
             catch (Exception ex)
             {
@@ -314,6 +316,7 @@ namespace PddCaiji.common
                 myRequest.ContentType = "application/x-www-form-urlencoded;charset=UTF-8";
                 myRequest.Timeout = 60000;
                 myRequest.ReadWriteTimeout = 60000;
+                myRequest.Referer = Referer_str;
 
                 if (!string.IsNullOrEmpty(cookie))
                 {
@@ -363,6 +366,7 @@ namespace PddCaiji.common
                 myRequest.Proxy = proxy;
                 myRequest.Timeout = 60000;
                 myRequest.ReadWriteTimeout = 60000;
+                myRequest.Referer = Referer_str;
 
                 if (!string.IsNullOrEmpty(cookie))
                 {
@@ -396,19 +400,20 @@ namespace PddCaiji.common
         public static string GetWebClient(string url, string BmGs)
         {
             string retString = "";
-            WebClient wc = new WebClient();
-            Stream responseStream = wc.OpenRead(url);
-            StreamReader myStreamReader;
-            if (string.IsNullOrEmpty(BmGs))
+            using (WebClient wc = new WebClient())
+            using (Stream responseStream = wc.OpenRead(url))
             {
-                myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding("utf-8"));
+                StreamReader myStreamReader;
+                if (string.IsNullOrEmpty(BmGs))
+                {
+                    myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding("utf-8"));
+                }
+                else
+                {
+                    myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding(BmGs));
+                }
+                retString = myStreamReader.ReadToEnd();
             }
-            else
-            {
-                myStreamReader = new StreamReader(responseStream, Encoding.GetEncoding(BmGs));
-            }
-            retString = myStreamReader.ReadToEnd();
-            responseStream.Close();
             return retString;
         }
         #endregion

@@ -1,9 +1,10 @@
 /*
  * Orders ListView rows by the column held in the static col and the direction held in the static
  * state. Both are shared by every instance, so the caller must set them before a sort, and all
- * comparers follow the last values. Compare uses a numeric comparison when the first row's cell
- * parses as a number and a culture-sensitive text comparison otherwise. For column 4 it strips a
- * fixed link prefix from both cells before comparing and puts it back afterwards.
+ * comparers follow the last values. Compare uses a numeric comparison when both rows' cells (a
+ * range by its low end) parse as numbers and a culture-sensitive text comparison otherwise. For
+ * column 4 it strips a fixed link prefix from both cells before comparing and puts their texts
+ * back afterwards.
  */
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,8 @@ namespace PddCaiji.common
         public int Compare(object x, object y) //参数x、y为要比较的两个ListViewItem
         {
             int returnVal = -1;
+            string x_text = ((ListViewItem)x).SubItems[col].Text;
+            string y_text = ((ListViewItem)y).SubItems[col].Text;
             // Column 4 is compared without its link prefix, so the remaining ids can sort as
             // numbers. The cell text is changed in place on the real items, which is why it is
             // restored before returning.
@@ -38,10 +41,10 @@ namespace PddCaiji.common
             }
             if (state == 0)
             {
-                // The numeric path is chosen from x's text alone. A range such as "12.5-30" fails
-                // this check, so only y gets split. For example, with x "20" and y "12.5-30", y
-                // becomes 12.5 and the result is 1.
-                if (Judge_isNum(((ListViewItem)x).SubItems[col].Text))
+                // The numeric path is taken when both cells, a range such as "12.5-30" by its low
+                // end, are numbers. For example, with x "20" and y "12.5-30", y becomes 12.5 and
+                // the result is 1.
+                if (Judge_isNum(((ListViewItem)x).SubItems[col].Text.Split('-')[0]) && Judge_isNum(((ListViewItem)y).SubItems[col].Text.Split('-')[0]))
                 {
                     string a_val = ((ListViewItem)x).SubItems[col].Text;
                     string b_val = ((ListViewItem)y).SubItems[col].Text;
@@ -76,7 +79,7 @@ namespace PddCaiji.common
             }
             else if (state == 1)
             {
-                if (Judge_isNum(((ListViewItem)x).SubItems[col].Text))
+                if (Judge_isNum(((ListViewItem)x).SubItems[col].Text.Split('-')[0]) && Judge_isNum(((ListViewItem)y).SubItems[col].Text.Split('-')[0]))
                 {
                     string a_val = ((ListViewItem)x).SubItems[col].Text;
                     string b_val = ((ListViewItem)y).SubItems[col].Text;
@@ -113,8 +116,8 @@ namespace PddCaiji.common
             }
             if (col == 4)
             {
-                ((ListViewItem)x).SubItems[col].Text = "https://item.taobao.com/item.htm?id=" + ((ListViewItem)x).SubItems[col].Text;
-                ((ListViewItem)y).SubItems[col].Text = "https://item.taobao.com/item.htm?id=" + ((ListViewItem)y).SubItems[col].Text;
+                ((ListViewItem)x).SubItems[col].Text = x_text;
+                ((ListViewItem)y).SubItems[col].Text = y_text;
             }
             return returnVal;
         }
