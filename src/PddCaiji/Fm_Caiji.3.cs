@@ -470,7 +470,7 @@ namespace PddCaiji
             string shu = "";
             List<string> suijishu = new List<string>();
             Random ran = new Random();
-            shu = ran.Next(yeshu * 20 - 20 + 1, yeshu * 20).ToString();
+            shu = ran.Next(yeshu * 20 - 20 + 1, yeshu * 20 + 1).ToString();
             return shu;
         }
 

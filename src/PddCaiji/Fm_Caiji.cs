@@ -67,11 +67,11 @@ namespace PddCaiji
 				string text4 = "{\"range_id\":0,";
 				if (common.Helper.GetValue("tb_chengtuanjia1") != "")
 				{
-					text4 = text4 + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_chengtuanjia1")) * 100 + ",";
+					text4 = text4 + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia1")) * 100) + ",";
 				}
 				if (common.Helper.GetValue("tb_chengtuanjia2") != "")
 				{
-					text4 = text4 + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_chengtuanjia2")) * 100 + ",";
+					text4 = text4 + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia2")) * 100) + ",";
 				}
 				text4 = text4.Substring(0, text4.Length - 1) + "}";
 				text3 = text3 + text4 + ",";
@@ -81,11 +81,11 @@ namespace PddCaiji
 				string text5 = "{\"range_id\":1,";
 				if (common.Helper.GetValue("txt_Cj_jiage1") != "")
 				{
-					text5 = text5 + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("txt_Cj_jiage1")) * 100 + ",";
+					text5 = text5 + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage1")) * 100) + ",";
 				}
 				if (common.Helper.GetValue("txt_Cj_jiage2") != "")
 				{
-					text5 = text5 + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("txt_Cj_jiage2")) * 100 + ",";
+					text5 = text5 + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage2")) * 100) + ",";
 				}
 				text5 = text5.Substring(0, text5.Length - 1) + "}";
 				text3 = text3 + text5 + ",";
@@ -850,7 +850,10 @@ namespace PddCaiji
 						}
 						if (this.stop_state == "1")
 						{
-							this.btn_Start.Enabled = true;
+							if (base.IsHandleCreated)
+							{
+								base.Invoke(method3, new object[] { true });
+							}
 							return;
 						}
 						string text = base.Invoke(method2, 
@@ -880,8 +883,13 @@ namespace PddCaiji
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				if (base.IsHandleCreated)
+				{
+					base.Invoke(new Fm_Caiji.Setbtn(this.btn_enable), new object[] { true });
+				}
+				MessageBox.Show(ex.Message);
 			}
 		}
 		
