@@ -18,199 +18,196 @@ namespace PddCaiji
 		
 		public static string Goods_GET(string keyword, string yema)
 		{
-			string text = "";
-			System.Collections.Generic.Dictionary<string, object> dictionary = new System.Collections.Generic.Dictionary<string, object>();
-			dictionary.Add("type", "pdd.ddk.goods.search");
-			dictionary.Add("keyword", keyword.Replace("\\", "\\\\").Replace("\"", "\\\""));
-			dictionary.Add("page", yema);
+			Dictionary<string, object> parameters = new Dictionary<string, object>();
+			parameters.Add("type", "pdd.ddk.goods.search");
+			parameters.Add("keyword", keyword.Replace("\\", "\\\\").Replace("\"", "\\\""));
+			parameters.Add("page", yema);
 			if (common.Helper.GetValue("cb_brand") == "1")
 			{
-				dictionary.Add("is_brand_goods", true);
+				parameters.Add("is_brand_goods", true);
 			}
 			else
 			{
-				dictionary.Add("is_brand_goods", false);
+				parameters.Add("is_brand_goods", false);
 			}
-			string text2 = "";
+			string merchantTypes = "";
 			if (common.Helper.GetValue("cb_geren") == "1")
 			{
-				text2 += "1,";
+				merchantTypes += "1,";
 			}
 			if (common.Helper.GetValue("cb_qiye") == "1")
 			{
-				text2 += "2,";
+				merchantTypes += "2,";
 			}
 			if (common.Helper.GetValue("cb_qijiandian") == "1")
 			{
-				text2 += "3,";
+				merchantTypes += "3,";
 			}
 			if (common.Helper.GetValue("cb_zhuanmaidian") == "1")
 			{
-				text2 += "4,";
+				merchantTypes += "4,";
 			}
 			if (common.Helper.GetValue("cb_zhuanyingdian") == "1")
 			{
-				text2 += "5,";
+				merchantTypes += "5,";
 			}
 			if (common.Helper.GetValue("cb_putongdian") == "1")
 			{
-				text2 += "6,";
+				merchantTypes += "6,";
 			}
-			if (text2 != "")
+			if (merchantTypes != "")
 			{
-				text2 = "[" + text2.Substring(0, text2.Length - 1) + "]";
-				dictionary.Add("merchant_type_list", text2);
+				merchantTypes = "[" + merchantTypes.Substring(0, merchantTypes.Length - 1) + "]";
+				parameters.Add("merchant_type_list", merchantTypes);
 			}
-			string text3 = "";
+			string rangeList = "";
 			if (common.Helper.GetValue("tb_chengtuanjia1") != "" || common.Helper.GetValue("tb_chengtuanjia2") != "")
 			{
-				string text4 = "{\"range_id\":0,";
+				string groupPriceRange = "{\"range_id\":0,";
 				if (common.Helper.GetValue("tb_chengtuanjia1") != "")
 				{
-					text4 = text4 + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia1")) * 100) + ",";
+					groupPriceRange = groupPriceRange + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia1")) * 100) + ",";
 				}
 				if (common.Helper.GetValue("tb_chengtuanjia2") != "")
 				{
-					text4 = text4 + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia2")) * 100) + ",";
+					groupPriceRange = groupPriceRange + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("tb_chengtuanjia2")) * 100) + ",";
 				}
-				text4 = text4.Substring(0, text4.Length - 1) + "}";
-				text3 = text3 + text4 + ",";
+				groupPriceRange = groupPriceRange.Substring(0, groupPriceRange.Length - 1) + "}";
+				rangeList = rangeList + groupPriceRange + ",";
 			}
 			if (common.Helper.GetValue("txt_Cj_jiage1") != "" || common.Helper.GetValue("txt_Cj_jiage2") != "")
 			{
-				string text5 = "{\"range_id\":1,";
+				string goodsPriceRange = "{\"range_id\":1,";
 				if (common.Helper.GetValue("txt_Cj_jiage1") != "")
 				{
-					text5 = text5 + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage1")) * 100) + ",";
+					goodsPriceRange = goodsPriceRange + "\"range_from\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage1")) * 100) + ",";
 				}
 				if (common.Helper.GetValue("txt_Cj_jiage2") != "")
 				{
-					text5 = text5 + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage2")) * 100) + ",";
+					goodsPriceRange = goodsPriceRange + "\"range_to\":" + Convert.ToInt32(Convert.ToDouble(common.Helper.GetValue("txt_Cj_jiage2")) * 100) + ",";
 				}
-				text5 = text5.Substring(0, text5.Length - 1) + "}";
-				text3 = text3 + text5 + ",";
+				goodsPriceRange = goodsPriceRange.Substring(0, goodsPriceRange.Length - 1) + "}";
+				rangeList = rangeList + goodsPriceRange + ",";
 			}
 			if (common.Helper.GetValue("tb_start_tk_rate") != "" || common.Helper.GetValue("tb_end_tk_rate") != "")
 			{
-				string text6 = "{\"range_id\":2,";
+				string promotionRateRange = "{\"range_id\":2,";
 				if (common.Helper.GetValue("tb_start_tk_rate") != "")
 				{
-					text6 = text6 + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_start_tk_rate")) * 10 + ",";
+					promotionRateRange = promotionRateRange + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_start_tk_rate")) * 10 + ",";
 				}
 				if (common.Helper.GetValue("tb_end_tk_rate") != "")
 				{
-					text6 = text6 + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_end_tk_rate")) * 10 + ",";
+					promotionRateRange = promotionRateRange + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_end_tk_rate")) * 10 + ",";
 				}
-				text6 = text6.Substring(0, text6.Length - 1) + "}";
-				text3 = text3 + text6 + ",";
+				promotionRateRange = promotionRateRange.Substring(0, promotionRateRange.Length - 1) + "}";
+				rangeList = rangeList + promotionRateRange + ",";
 			}
 			if (common.Helper.GetValue("tb_coupon_amount") != "" || common.Helper.GetValue("tb_coupon_amount2") != "")
 			{
-				string text7 = "{\"range_id\":3,";
+				string couponAmountRange = "{\"range_id\":3,";
 				if (common.Helper.GetValue("tb_coupon_amount") != "")
 				{
-					text7 = text7 + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_coupon_amount")) * 100 + ",";
+					couponAmountRange = couponAmountRange + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_coupon_amount")) * 100 + ",";
 				}
 				if (common.Helper.GetValue("tb_coupon_amount2") != "")
 				{
-					text7 = text7 + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_coupon_amount2")) * 100 + ",";
+					couponAmountRange = couponAmountRange + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_coupon_amount2")) * 100 + ",";
 				}
-				text7 = text7.Substring(0, text7.Length - 1) + "}";
-				text3 = text3 + text7 + ",";
+				couponAmountRange = couponAmountRange.Substring(0, couponAmountRange.Length - 1) + "}";
+				rangeList = rangeList + couponAmountRange + ",";
 			}
 			if (common.Helper.GetValue("txt_xL1") != "" || common.Helper.GetValue("txt_xL2") != "")
 			{
-				string text8 = "{\"range_id\":5,";
+				string salesRange = "{\"range_id\":5,";
 				if (common.Helper.GetValue("txt_xL1") != "")
 				{
-					text8 = text8 + "\"range_from\":" + common.Helper.GetValue("txt_xL1") + ",";
+					salesRange = salesRange + "\"range_from\":" + common.Helper.GetValue("txt_xL1") + ",";
 				}
 				if (common.Helper.GetValue("txt_xL2") != "")
 				{
-					text8 = text8 + "\"range_to\":" + common.Helper.GetValue("txt_xL2") + ",";
+					salesRange = salesRange + "\"range_to\":" + common.Helper.GetValue("txt_xL2") + ",";
 				}
-				text8 = text8.Substring(0, text8.Length - 1) + "}";
-				text3 = text3 + text8 + ",";
+				salesRange = salesRange.Substring(0, salesRange.Length - 1) + "}";
+				rangeList = rangeList + salesRange + ",";
 			}
 			if (common.Helper.GetValue("tb_yongjin1") != "" || common.Helper.GetValue("tb_yongjin2") != "")
 			{
-				string text9 = "{\"range_id\":6,";
+				string commissionRange = "{\"range_id\":6,";
 				if (common.Helper.GetValue("tb_yongjin1") != "")
 				{
-					text9 = text9 + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_yongjin1")) * 100 + ",";
+					commissionRange = commissionRange + "\"range_from\":" + Convert.ToInt32(common.Helper.GetValue("tb_yongjin1")) * 100 + ",";
 				}
 				if (common.Helper.GetValue("tb_yongjin2") != "")
 				{
-					text9 = text9 + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_yongjin2")) * 100 + ",";
+					commissionRange = commissionRange + "\"range_to\":" + Convert.ToInt32(common.Helper.GetValue("tb_yongjin2")) * 100 + ",";
 				}
-				text9 = text9.Substring(0, text9.Length - 1) + "}";
-				text3 = text3 + text9 + ",";
+				commissionRange = commissionRange.Substring(0, commissionRange.Length - 1) + "}";
+				rangeList = rangeList + commissionRange + ",";
 			}
-			if (text3 != "")
+			if (rangeList != "")
 			{
-				text3 = "[" + text3.Substring(0, text3.Length - 1) + "]";
-				text3 = text3.Replace("\"", "\\\"");
-				dictionary.Add("range_list", text3);
+				rangeList = "[" + rangeList.Substring(0, rangeList.Length - 1) + "]";
+				rangeList = rangeList.Replace("\"", "\\\"");
+				parameters.Add("range_list", rangeList);
 			}
-			dictionary.Add("sort_type", Convert.ToInt32(common.Helper.GetValue("sort")));
+			parameters.Add("sort_type", Convert.ToInt32(common.Helper.GetValue("sort")));
 			if (common.Helper.GetValue("cb_has_coupon") == "1")
 			{
-				dictionary.Add("with_coupon", true);
+				parameters.Add("with_coupon", true);
 			}
 			else
 			{
-				dictionary.Add("with_coupon", false);
+				parameters.Add("with_coupon", false);
 			}
-			return PddCaiji.Fm_Caiji.common_api_pddByToken(dictionary, 1, "", "");
+			return common_api_pddByToken(parameters, 1, "", "");
 		}
 		
-		public static string common_api_pddByToken(System.Collections.Generic.Dictionary<string, object> dic_para, int type, string urlbianma, string token)
+		public static string common_api_pddByToken(Dictionary<string, object> dic_para, int type, string urlbianma, string token)
 		{
-			string text = "";
-			string text2 = "http://gw-api.pinduoduo.com/api/router";
-			System.Collections.Generic.Dictionary<string, object> dictionary = new System.Collections.Generic.Dictionary<string, object>();
-			string timeStamp = PddCaiji.Fm_Caiji.GetTimeStamp();
-			dictionary.Add("timestamp", timeStamp);
-			dictionary.Add("client_id", PddCaiji.Fm_Caiji.client_id);
-			dictionary.Add("data_type", "JSON");
+			string apiUrl = "http://gw-api.pinduoduo.com/api/router";
+			Dictionary<string, object> parameters = new Dictionary<string, object>();
+			string timeStamp = GetTimeStamp();
+			parameters.Add("timestamp", timeStamp);
+			parameters.Add("client_id", client_id);
+			parameters.Add("data_type", "JSON");
 			if (dic_para.Count > 0)
 			{
 				foreach (string key in dic_para.Keys)
 				{
-					if (!dictionary.ContainsKey(key))
+					if (!parameters.ContainsKey(key))
 					{
-						dictionary.Add(key, dic_para[key].ToString());
+						parameters.Add(key, dic_para[key].ToString());
 					}
 				}
 			}
-			string text3 = "";
-			string value = PddCaiji.Fm_Caiji.Make_sign(dictionary, ref text3, urlbianma);
-			dictionary.Add("sign", value);
-			string text4 = "";
+			string signSource = "";
+			string sign = Make_sign(parameters, ref signSource, urlbianma);
+			parameters.Add("sign", sign);
+			string result = "";
 			if (type == 1)
 			{
-				text4 = PddCaiji.Fm_Caiji.Post_Json(text2, dictionary);
+				result = Post_Json(apiUrl, parameters);
 			}
 			else if (type == 2)
 			{
-				text4 = PddCaiji.Fm_Caiji.Post_Json(text2, dictionary);
+				result = Post_Json(apiUrl, parameters);
 			}
-			return text4;
+			return result;
 		}
 		
-		public static string Post_Json(string url, System.Collections.Generic.Dictionary<string, object> dic)
+		public static string Post_Json(string url, Dictionary<string, object> dic)
 		{
 			string result = "";
 			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 			httpWebRequest.Method = "POST";
 			httpWebRequest.ContentType = "application/json";
-			StringBuilder stringBuilder = new StringBuilder();
-			string text = "{";
+			string json = "{";
 			foreach (KeyValuePair<string, object> keyValuePair in dic)
 			{
 				if (keyValuePair.Value.ToString().IndexOf("[") == 0)
 				{
-					text += string.Concat(new object[]
+					json += string.Concat(new object[]
 					{
 						"\"",
 						keyValuePair.Key,
@@ -221,7 +218,7 @@ namespace PddCaiji
 				}
 				else
 				{
-					text += string.Concat(new object[]
+					json += string.Concat(new object[]
 					{
 						"\"",
 						keyValuePair.Key,
@@ -231,13 +228,13 @@ namespace PddCaiji
 					});
 				}
 			}
-			text = text.TrimEnd(new char[]
+			json = json.TrimEnd(new char[]
 			{
 				','
 			});
-			text += "}";
-			byte[] bytes = Encoding.UTF8.GetBytes(text);
-			httpWebRequest.ContentLength = (long)bytes.Length;
+			json += "}";
+			byte[] bytes = Encoding.UTF8.GetBytes(json);
+			httpWebRequest.ContentLength = bytes.Length;
 			using (Stream requestStream = httpWebRequest.GetRequestStream())
 			{
 				requestStream.Write(bytes, 0, bytes.Length);
@@ -252,22 +249,22 @@ namespace PddCaiji
 			return result;
 		}
 		
-		public static string Make_sign(System.Collections.Generic.Dictionary<string, object> dic, ref string sign_str, string urlbianma)
+		public static string Make_sign(Dictionary<string, object> dic, ref string sign_str, string urlbianma)
 		{
-			System.Collections.Generic.List<string> list = PddCaiji.Fm_Caiji.GetlistByDic(dic, urlbianma);
-			string text = "";
-			if (list.Count > 0)
+			List<string> pairs = GetlistByDic(dic, urlbianma);
+			string signSource = "";
+			if (pairs.Count > 0)
 			{
-				list.Sort();
-				foreach (string text2 in list)
+				pairs.Sort();
+				foreach (string pair in pairs)
 				{
-					string[] array = PddCaiji.Fm_Caiji.splitSpecial(text2, PddCaiji.Fm_Caiji.split_str1, false);
-					text = text + array[0].ToString() + array[1].ToString();
+					string[] keyValue = splitSpecial(pair, split_str1, false);
+					signSource = signSource + keyValue[0] + keyValue[1];
 				}
 			}
-			text = PddCaiji.Fm_Caiji.client_secret + text + PddCaiji.Fm_Caiji.client_secret;
-			sign_str = text;
-			return PddCaiji.Fm_Caiji.SysMd5(text).ToUpper();
+			signSource = client_secret + signSource + client_secret;
+			sign_str = signSource;
+			return SysMd5(signSource).ToUpper();
 		}
 		
 		public static string SysMd5(string str)
@@ -295,21 +292,21 @@ namespace PddCaiji
 			return result;
 		}
 		
-		private static System.Collections.Generic.List<string> GetlistByDic(System.Collections.Generic.Dictionary<string, object> dic, string urlbianma)
+		private static List<string> GetlistByDic(Dictionary<string, object> dic, string urlbianma)
 		{
-			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-			foreach (string text in dic.Keys)
+			List<string> pairs = new List<string>();
+			foreach (string key in dic.Keys)
 			{
 				if (urlbianma == "1")
 				{
-					list.Add(text + PddCaiji.Fm_Caiji.split_str1 + System.Web.HttpUtility.UrlEncode(dic[text].ToString(), Encoding.UTF8).Replace("\\", ""));
+					pairs.Add(key + split_str1 + System.Web.HttpUtility.UrlEncode(dic[key].ToString(), Encoding.UTF8).Replace("\\", ""));
 				}
 				else
 				{
-					list.Add(text + PddCaiji.Fm_Caiji.split_str1 + dic[text].ToString().Replace("\\", ""));
+					pairs.Add(key + split_str1 + dic[key].ToString().Replace("\\", ""));
 				}
 			}
-			return list;
+			return pairs;
 		}
 		
 		private void SetLblState(int yema, int type, int suoyin)
@@ -359,18 +356,18 @@ namespace PddCaiji
 						}
 						else if (this.count_num > 100 && this.count_num < 500)
 						{
-							int num = this.count_num;
+							int remainder = this.count_num;
 							for (;;)
 							{
-								num -= 100;
-								if (num < 100)
+								remainder -= 100;
+								if (remainder < 100)
 								{
 									break;
 								}
 							}
-							if (num > 0)
+							if (remainder > 0)
 							{
-								common.Helper.GetFuwuqiNum(num);
+								common.Helper.GetFuwuqiNum(remainder);
 							}
 						}
 					}
@@ -419,17 +416,16 @@ namespace PddCaiji
 		
 		private string Th_CaijiUrl(int suoyin, string dp_id, string sortValue)
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
+			string result = "";
+			string state = "";
+			string pageResult = "";
 			string caiji_dp_id = "";
 			this.zd_num = 0;
 			try
 			{
-				Fm_Caiji.setyema method = new Fm_Caiji.setyema(this.SetYeMa);
-				Fm_Caiji.SetLv_State method2 = new Fm_Caiji.SetLv_State(this.SetLvState);
-				Fm_Caiji.Setbtn method3 = new Fm_Caiji.Setbtn(this.btn_enable);
-				Fm_Caiji.Caijiyma method4 = new Fm_Caiji.Caijiyma(this.Caijiyema);
+				SetLv_State setShopState = new SetLv_State(this.SetLvState);
+				Setbtn enableStart = new Setbtn(this.btn_enable);
+				Caijiyma showPage = new Caijiyma(this.Caijiyema);
 				string type = "";
 				string dpid = "";
 				if (dp_id.Contains("taobao.com"))
@@ -453,7 +449,7 @@ namespace PddCaiji
 						common.Helper.SaveValue("cookie_zndz", cookie);
 					}
 				}
-				string text4 = "";
+				string domain = "";
 				string dominStr = common.Helper.GetDominStr(dp_id, token, cookie, type, ref dpid);
 				if (dominStr == "cookie失效")
 				{
@@ -467,20 +463,20 @@ namespace PddCaiji
 							common.Helper.SaveValue("zndz_token", token);
 							common.Helper.SaveValue("cookie_zndz", cookie);
 							dominStr = common.Helper.GetDominStr(dp_id, token, cookie, type, ref dpid);
-							text4 = dominStr;
+							domain = dominStr;
 						}
 					}
 				}
 				else
 				{
-					text4 = dominStr;
+					domain = dominStr;
 				}
 				if (this.rb_all.Checked)
 				{
 					int i = 1;
 					if (base.IsHandleCreated)
 					{
-						base.Invoke(method3, 
+						base.Invoke(enableStart, 
 						new object[]
 						{
 							false
@@ -490,7 +486,7 @@ namespace PddCaiji
 					{
 						if (base.IsHandleCreated)
 						{
-							base.Invoke(method4, 
+							base.Invoke(showPage, 
 							new object[]
 							{
 								i,
@@ -503,7 +499,7 @@ namespace PddCaiji
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
 									i,
@@ -513,12 +509,12 @@ namespace PddCaiji
 							}
 							return "停止";
 						}
-						text3 = this.CaijiBingLv(dp_id, i.ToString(), ref text2, text4, type, dpid, sortValue, caiji_dp_id);
-						if (text3 == "停止")
+						pageResult = this.CaijiBingLv(dp_id, i.ToString(), ref state, domain, type, dpid, sortValue, caiji_dp_id);
+						if (pageResult == "停止")
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
 									i,
@@ -528,11 +524,11 @@ namespace PddCaiji
 							}
 							return "停止";
 						}
-						if (text2 == "1")
+						if (state == "1")
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
 									i,
@@ -544,7 +540,7 @@ namespace PddCaiji
 							{
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method3, 
+									base.Invoke(enableStart, 
 									new object[]
 									{
 										true
@@ -556,7 +552,7 @@ namespace PddCaiji
 						}
 						if (base.IsHandleCreated)
 						{
-							base.Invoke(method2, 
+							base.Invoke(setShopState, 
 							new object[]
 							{
 								i,
@@ -571,26 +567,26 @@ namespace PddCaiji
 				{
 					if (base.IsHandleCreated)
 					{
-						base.Invoke(method3, 
+						base.Invoke(enableStart, 
 						new object[]
 						{
 							false
 						});
 					}
-					string text5 = this.textBox3.Text.Trim(new char[]
+					string firstPage = this.textBox3.Text.Trim(new char[]
 					{
 						' '
 					});
-					string text6 = this.textBox4.Text.Trim(new char[]
+					string lastPage = this.textBox4.Text.Trim(new char[]
 					{
 						' '
 					});
-					if (string.IsNullOrEmpty(text5) || string.IsNullOrEmpty(text6))
+					if (string.IsNullOrEmpty(firstPage) || string.IsNullOrEmpty(lastPage))
 					{
 						MessageBox.Show("两个页数都不能为空");
 						if (base.IsHandleCreated)
 						{
-							base.Invoke(method3, 
+							base.Invoke(enableStart, 
 							new object[]
 							{
 								true
@@ -598,12 +594,12 @@ namespace PddCaiji
 						}
 						return "停止";
 					}
-					if (int.Parse(text5) > int.Parse(text6))
+					if (int.Parse(firstPage) > int.Parse(lastPage))
 					{
 						MessageBox.Show("左侧页数不能大于右侧页数，请修改");
 						if (base.IsHandleCreated)
 						{
-							base.Invoke(method3, 
+							base.Invoke(enableStart, 
 							new object[]
 							{
 								true
@@ -611,23 +607,23 @@ namespace PddCaiji
 						}
 						return "停止";
 					}
-					if (text5 == text6)
+					if (firstPage == lastPage)
 					{
 						if (this.stop_state == "1")
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
-									int.Parse(text5),
+									int.Parse(firstPage),
 									2,
 									suoyin
 								});
 							}
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method3, 
+								base.Invoke(enableStart, 
 								new object[]
 								{
 									true
@@ -635,29 +631,29 @@ namespace PddCaiji
 							}
 							return "停止";
 						}
-						text3 = this.CaijiBingLv(dp_id, text5.ToString(), ref text2, text4, type, dpid, sortValue, caiji_dp_id);
-						if (text3 == "停止")
+						pageResult = this.CaijiBingLv(dp_id, firstPage, ref state, domain, type, dpid, sortValue, caiji_dp_id);
+						if (pageResult == "停止")
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
-									int.Parse(text5),
+									int.Parse(firstPage),
 									2,
 									suoyin
 								});
 							}
 							return "停止";
 						}
-						if (text2 == "1")
+						if (state == "1")
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
-									int.Parse(text5),
+									int.Parse(firstPage),
 									1,
 									suoyin
 								});
@@ -666,7 +662,7 @@ namespace PddCaiji
 							{
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method3, 
+									base.Invoke(enableStart, 
 									new object[]
 									{
 										true
@@ -678,31 +674,31 @@ namespace PddCaiji
 						}
 						if (base.IsHandleCreated)
 						{
-							base.Invoke(method2, 
+							base.Invoke(setShopState, 
 							new object[]
 							{
-								int.Parse(text5),
+								int.Parse(firstPage),
 								1,
 								suoyin
 							});
 						}
 						if (suoyin + 1 == this.lv_wangwanghao.Items.Count && base.IsHandleCreated)
 						{
-							base.Invoke(method3, new object[] { true });
+							base.Invoke(enableStart, new object[] { true });
 						}
 					}
 					else
 					{
-						int num = int.Parse(text5);
-						int num2 = int.Parse(text6);
+						int pageNo = int.Parse(firstPage);
+						int lastPageNo = int.Parse(lastPage);
 						for (;;)
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method4, 
+								base.Invoke(showPage, 
 								new object[]
 								{
-									num,
+									pageNo,
 									0,
 									suoyin,
 									this.textBox3
@@ -712,17 +708,17 @@ namespace PddCaiji
 							{
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method2, 
+									base.Invoke(setShopState, 
 									new object[]
 									{
-										num,
+										pageNo,
 										2,
 										suoyin
 									});
 								}
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method3, 
+									base.Invoke(enableStart, 
 									new object[]
 									{
 										true
@@ -730,29 +726,29 @@ namespace PddCaiji
 								}
 								return "停止";
 							}
-							text3 = this.CaijiBingLv(dp_id, num.ToString(), ref text2, text4, type, dpid, sortValue, caiji_dp_id);
-							if (text3 == "停止")
+							pageResult = this.CaijiBingLv(dp_id, pageNo.ToString(), ref state, domain, type, dpid, sortValue, caiji_dp_id);
+							if (pageResult == "停止")
 							{
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method2, 
+									base.Invoke(setShopState, 
 									new object[]
 									{
-										num,
+										pageNo,
 										2,
 										suoyin
 									});
 								}
 								return "停止";
 							}
-							if (text2 == "1" || num == num2)
+							if (state == "1" || pageNo == lastPageNo)
 							{
 								if (base.IsHandleCreated)
 								{
-									base.Invoke(method2, 
+									base.Invoke(setShopState, 
 									new object[]
 									{
-										num,
+										pageNo,
 										1,
 										suoyin
 									});
@@ -761,7 +757,7 @@ namespace PddCaiji
 								{
 									if (base.IsHandleCreated)
 									{
-										base.Invoke(method3, 
+										base.Invoke(enableStart, 
 										new object[]
 										{
 											true
@@ -773,15 +769,15 @@ namespace PddCaiji
 							}
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method2, 
+								base.Invoke(setShopState, 
 								new object[]
 								{
-									num,
+									pageNo,
 									3,
 									suoyin
 								});
 							}
-							num++;
+							pageNo++;
 						}
 					}
 				}
@@ -793,7 +789,7 @@ namespace PddCaiji
 					base.Invoke(new Fm_Caiji.Setbtn(this.btn_enable), new object[] { true });
 				}
 			}
-			return text;
+			return result;
 		}
 		
 		private void Clearjilu(string ecommerceWebSiteShopId)
@@ -812,14 +808,14 @@ namespace PddCaiji
 			{
 				if (this.lv_wangwanghao.Items.Count > 0)
 				{
-					Fm_Caiji.setyema method = new Fm_Caiji.setyema(this.SetYeMa);
-					Fm_Caiji.GetCjState method2 = new Fm_Caiji.GetCjState(this.Getcj_state);
-					Fm_Caiji.Setbtn method3 = new Fm_Caiji.Setbtn(this.btn_enable);
+					setyema setPage = new setyema(this.SetYeMa);
+					GetCjState getShopState = new GetCjState(this.Getcj_state);
+					Setbtn enableStart = new Setbtn(this.btn_enable);
 					for (int i = 0; i < this.lv_wangwanghao.Items.Count; i++)
 					{
 						this.list_Html.Clear();
-						Fm_Caiji.GetDp_id method4 = new Fm_Caiji.GetDp_id(this.getDpid);
-						string key = base.Invoke(method4, 
+						GetDp_id getShopLink = new GetDp_id(this.getDpid);
+						string shopLink = base.Invoke(getShopLink, 
 						new object[]
 						{
 							i
@@ -828,7 +824,7 @@ namespace PddCaiji
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method, 
+								base.Invoke(setPage, 
 								new object[]
 								{
 									int.Parse(IniHelper.GetValue("ye_ma1")),
@@ -840,7 +836,7 @@ namespace PddCaiji
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method, 
+								base.Invoke(setPage, 
 								new object[]
 								{
 									int.Parse(IniHelper.GetValue("ye_ma2")),
@@ -852,25 +848,25 @@ namespace PddCaiji
 						{
 							if (base.IsHandleCreated)
 							{
-								base.Invoke(method3, new object[] { true });
+								base.Invoke(enableStart, new object[] { true });
 							}
 							return;
 						}
-						string text = base.Invoke(method2, 
+						string shopState = base.Invoke(getShopState, 
 						new object[]
 						{
 							i
 						}).ToString();
-						if (text != "采集完成")
+						if (shopState != "采集完成")
 						{
 							lock (this)
 							{
-								string text2 = this.Th_CaijiUrl(i, key, sortValue);
-								if (text2 == "停止")
+								string result = this.Th_CaijiUrl(i, shopLink, sortValue);
+								if (result == "停止")
 								{
 									if (base.IsHandleCreated)
 									{
-										base.Invoke(method3, 
+										base.Invoke(enableStart, 
 										new object[]
 										{
 											true
@@ -895,9 +891,7 @@ namespace PddCaiji
 		
 		public string Getcj_state(int suoyin)
 		{
-			string result = "";
-			result = this.lv_wangwanghao.Items[suoyin].SubItems[2].Text;
-			return result;
+			return this.lv_wangwanghao.Items[suoyin].SubItems[2].Text;
 		}
 		
 		private void SetYeMa(int yema, Control c)
