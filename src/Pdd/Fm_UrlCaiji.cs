@@ -75,7 +75,7 @@ namespace Pdd
                 webBrowser1.Dock = DockStyle.Fill;
                 webBrowser1.LifeSpanHandler = new OpenPageSelf();
                 webBrowser1.AddressChanged += WebBrowser1_AddressChanged;
-                webBrowser1.FrameLoadEnd += WebBrowser1_FrameLoadEnd; ;
+                webBrowser1.FrameLoadEnd += WebBrowser1_FrameLoadEnd;
 
             }
             catch (Exception)
@@ -151,18 +151,12 @@ namespace Pdd
             };
             var cookieManager = Cef.GetGlobalCookieManager();
             cookieManager.VisitAllCookies(visitor);
-            Dictionary<string, string> dic = MyCookies;
-            string mh5 = null;
-            MyCookies.TryGetValue("_m_h5_tk", out mh5);
-            string DanqianYe = e.Browser.MainFrame.Url;
         }
         #endregion
         #region//读取cookie
         private void visitor_SendCookie(CefSharp.Cookie obj)
         {
-            System.Net.Cookie ck = new System.Net.Cookie(obj.Name, obj.Value);
             ltcook = ltcook + obj.Name + "=" + obj.Value + "; ";
-            ck.Domain = obj.Domain;
             cookieStr = cookieStr + obj.Name + "=" + obj.Value + "; ";
         }
         #endregion
@@ -345,7 +339,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -568,7 +561,7 @@ namespace Pdd
                     categoryId = "0";
                 }
                 string strHtmlRaw = "";
-                int aaa = 0;
+                int retryCount = 0;
                 while (true)
                 {
                     string url = "http://plds.batch-service.example/move/batch/search_products";
@@ -588,7 +581,7 @@ namespace Pdd
                     }
                     productList_model pl = JsonConvert.DeserializeObject<productList_model>(str_html);
                     strHtmlRaw = pl.productListHmtl;
-                    if (strHtmlRaw == null || (strHtmlRaw.Contains("此次搜索商品失败，您可以点此") && aaa < 3)
+                    if (strHtmlRaw == null || (strHtmlRaw.Contains("此次搜索商品失败，您可以点此") && retryCount < 3)
                         )
                     {
                         string dom = Helper.GetDominStr(dp_name, csfs_token, cookie_ms, source, ref dpName);
@@ -612,14 +605,13 @@ namespace Pdd
                         {
                             domin = dom;
                         }
-                        aaa++;
+                        retryCount++;
                     }
                     else
                     {
                         break;
                     }
                 }
-                string jg_zzjg = "";
                 //获取数据
                 strHtmlRaw = strHtmlRaw.Replace("\r", "").Replace("\n", "").Replace("\t", "");
                 List<ms_model> GoodList = new List<ms_model>();
@@ -1238,7 +1230,6 @@ namespace Pdd
                     {
                         for (int i = dgv_UrlCaiji.Rows.Count - 1; i >= 0; i--)
                         {
-                            int hangshu = dgv_UrlCaiji.Rows[i].Index;
                             string jiage_str = dgv_UrlCaiji.Rows[i].Cells[4].Value.ToString();
                             double jiage;
                             if (!double.TryParse(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str, out jiage)) continue;//价格不是数字的行不筛选
@@ -1258,7 +1249,6 @@ namespace Pdd
                     {
                         for (int i = dgv_UrlCaiji.Rows.Count - 1; i >= 0; i--)
                         {
-                            int hangshu = dgv_UrlCaiji.Rows[i].Index;
                             string jiage_str = dgv_UrlCaiji.Rows[i].Cells[4].Value.ToString();
                             double jiage;
                             if (!double.TryParse(string.IsNullOrEmpty(jiage_str) ? "0" : jiage_str, out jiage)) continue;//价格不是数字的行不筛选
@@ -1357,7 +1347,6 @@ namespace Pdd
         {
             try
             {
-                string panduan = "";
                 List<string> guolv_list = new List<string>();
                 string guolv_str = txt_guolv.Text.Trim(' ').Replace("\r\n", "\n").Replace("\n", "\r\n");
                 if (!string.IsNullOrEmpty(guolv_str))
@@ -1374,18 +1363,17 @@ namespace Pdd
                     {
                         for (int i = dgv_UrlCaiji.Rows.Count - 1; i >= 0; i--)
                         {
-                            panduan = "";
                             int hangshu = dgv_UrlCaiji.Rows[i].Index;
                             string title = dgv_UrlCaiji.Rows[i].Cells[2].Value.ToString();
-                            int q = 0;
+                            int missCount = 0;
                             foreach (var item in guolv_list)
                             {
                                 if (!title.Contains(item))
                                 {
-                                    q++;
+                                    missCount++;
                                 }
                             }
-                            if (q == guolv_list.Count)
+                            if (missCount == guolv_list.Count)
                             {
                                 dgv_UrlCaiji.Rows.RemoveAt(hangshu);
                             }
@@ -1534,7 +1522,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -1666,7 +1653,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -1737,7 +1723,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -1860,7 +1845,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -2266,7 +2250,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -2629,7 +2612,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
@@ -2756,7 +2738,6 @@ namespace Pdd
 
                 int yema = 0;
                 string state = "1";
-                bool dsh = false;//默认当前页没加载完成
                 ChromiumWebBrowser chromium = this.webBrowser1;
                 List<ms_model> goodList = new List<ms_model>();
                 string pageInfo = chromium.GetMainFrame().GetSourceAsync().Result;
