@@ -168,7 +168,7 @@ namespace PddCaiji
             {
                 Duankai();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("断开拨号失败");
             }
@@ -212,7 +212,7 @@ namespace PddCaiji
                     System.Threading.Thread.Sleep(100);
                     LoadConnections();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MessageBox.Show("拨号失败");
                 }
@@ -386,8 +386,6 @@ namespace PddCaiji
             {
                 if (Program.args_list[2] == "0")
                 {
-                    string strs = "";
-
                     List<string> guolvlist = new List<string>();
                     string guolv = txt_guolv.Text.Trim().Replace("\r\n", "\n").Replace("\n", "\r\n");
                     if (!string.IsNullOrEmpty(guolv))
@@ -405,18 +403,17 @@ namespace PddCaiji
 
                             for (int i = lv_goodsinfo.Items.Count - 1; i >= 0; i--)
                             {
-                                strs = "";
                                 int index = lv_goodsinfo.Items[i].Index;
                                 string goodsname = lv_goodsinfo.Items[i].SubItems[1].Text;
-                                int num = 0;
+                                int missCount = 0;
                                 foreach (var item in guolvlist)
                                 {
                                     if (!goodsname.Contains(item))
                                     {
-                                        num++;
+                                        missCount++;
                                     }
                                 }
-                                if (num == guolvlist.Count)
+                                if (missCount == guolvlist.Count)
                                 {
                                     lv_goodsinfo.Items.RemoveAt(index);
                                 }
@@ -467,11 +464,8 @@ namespace PddCaiji
         #region 数据库
         private string GetSuijiShu(int yeshu)
         {
-            string shu = "";
-            List<string> suijishu = new List<string>();
             Random ran = new Random();
-            shu = ran.Next(yeshu * 20 - 20 + 1, yeshu * 20 + 1).ToString();
-            return shu;
+            return ran.Next(yeshu * 20 - 20 + 1, yeshu * 20 + 1).ToString();
         }
 
         #endregion
@@ -753,7 +747,7 @@ namespace PddCaiji
                     LvXuhaoPaixu();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

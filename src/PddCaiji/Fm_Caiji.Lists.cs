@@ -17,19 +17,13 @@ namespace PddCaiji
         /// <summary>
         /// 采集产品
         /// </summary>
-        private string CaijiBingLv(string dp_name,string yema,ref string state,string domin_str,string source_s1,string dpName_s1,string sortValue,string ecommerceWebSiteShopId)
+        private string CaijiBingLv(string dp_name,string yema,ref string state,string domain_s,string source_s,string dpName_s,string sortValue,string ecommerceWebSiteShopId)
         {
             string result = "";
             try
             {
-                string dpName_s = dpName_s1;
-                string source_s = source_s1;
-                string domain_s = domin_str;
-                
                 string product_info = "";
 
-                int alr_count = 0;
-       
                 string token = "";
                 string cookie = "";
 
@@ -64,8 +58,7 @@ namespace PddCaiji
                     header_dic.Add("X-Requested-With", "XMLHttpRequest");
                     header_dic.Add("Origin", "http://ware.124zhe.com");
 
-                    string cookie1 = cookie;
-                    result = HttpHelper.HttpPost(post_url, post_data, "", cookie1, "http://ware.124zhe.com/supply/supply/shop", "", header_dic);
+                    result = HttpHelper.HttpPost(post_url, post_data, "", cookie, "http://ware.124zhe.com/supply/supply/shop", "", header_dic);
                     try
                     {
                         JsonData dataJson_dp = JsonMapper.ToObject(result);

@@ -133,7 +133,7 @@ namespace PddCaiji.common
                 string retString = myStreamReader.ReadToEnd();
                 myStreamReader.Close();
                 responseStream.Close();
-                return retString; ;
+                return retString;
             }
             catch (Exception ex)
             {
@@ -307,7 +307,6 @@ namespace PddCaiji.common
                 {
                     bm = "utf-8";
                 }
-                string url2 = Url + (postDataStr == "" ? "" : " ? ") + postDataStr;
                 // postDataStr is treated as a ready-made query string and appended after "?", so
                 // path "p" with "a=1&b=2" becomes "p?a=1&b=2". An empty string leaves Url
                 // unchanged, and a query already starting with "?" would get a second one.
@@ -359,7 +358,6 @@ namespace PddCaiji.common
                 {
                     bm = "utf-8";
                 }
-                string url2 = Url + (postDataStr == "" ? "" : " ? ") + postDataStr;
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(Url + (postDataStr == "" ? "" : "?") + postDataStr);
                 myRequest.Method = "GET";
                 myRequest.ContentType = "application/x-www-form-urlencoded;charset=UTF-8";
