@@ -121,8 +121,8 @@ namespace Pdd
         private void WebBrowser1_AddressChanged(object sender, AddressChangedEventArgs e)
         {
             url = e.Address.ToString();
-            Uptxt_val inv1 = new Uptxt_val(Uptxt);
-            this.Invoke(inv1, new object[] { this.txt_wangzhi, url });//改变地址栏地址
+            Uptxt_val updateText = new Uptxt_val(Uptxt);
+            this.Invoke(updateText, new object[] { this.txt_wangzhi, url });//改变地址栏地址
             cookieStr = "";
             var visitor = new CookieVisitor();
             visitor.SendCookie += visitor_SendCookie;
@@ -333,9 +333,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -511,15 +511,15 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -540,9 +540,9 @@ namespace Pdd
         #region //采集淘宝绑定
         private string CaijiBingLv(string dp_name, string yema, ref string state, string domin_str, string source_s1, string dpName_s1)
         {
-            uplable inv = new uplable(Update_lbl);
-            upBtn inv1 = new upBtn(upbtn_state);
-            BingDv inv2 = new BingDv(Bing_dv);
+            uplable updateLabel = new uplable(Update_lbl);
+            upBtn setButtons = new upBtn(upbtn_state);
+            BingDv bindGrid = new BingDv(Bing_dv);
             string str_html = "";
             try
             {
@@ -641,8 +641,8 @@ namespace Pdd
                     {
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + GoodList[j].goods_id + "|" + GoodList[j].title);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 else
@@ -963,17 +963,17 @@ namespace Pdd
         {
             try
             {
-                string domin = "";
+                string content = "";
                 for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                 {
                     if (Convert.ToBoolean(dgv_UrlCaiji.Rows[i].Cells[1].Value))//商品地址
                     {
-                        domin += dgv_UrlCaiji.Rows[i].Cells[3].Value + "\r\n";
+                        content += dgv_UrlCaiji.Rows[i].Cells[3].Value + "\r\n";
                     }
                 }
-                if (!string.IsNullOrEmpty(domin))
+                if (!string.IsNullOrEmpty(content))
                 {
-                    Helper.Write_txt(Directory.GetCurrentDirectory() + @"\GoodUrls.txt", domin, 1);
+                    Helper.Write_txt(Directory.GetCurrentDirectory() + @"\GoodUrls.txt", content, 1);
                     Thread.Sleep(500);
                     IniHelper.SetValue("SendUrl", "1");
                 }
@@ -1000,15 +1000,15 @@ namespace Pdd
                 if (s1.ShowDialog() == DialogResult.OK)
                 {
                     StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
-                    string domin = "";
+                    string content = "";
                     for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                     {
                         if (Convert.ToBoolean(dgv_UrlCaiji.Rows[i].Cells[1].Value))//商品地址
                         {
-                            domin += dgv_UrlCaiji.Rows[i].Cells[3].Value + "\r\n";
+                            content += dgv_UrlCaiji.Rows[i].Cells[3].Value + "\r\n";
                         }
                     }
-                    sw.Write(domin);
+                    sw.Write(content);
                     sw.Close();
                     MessageBox.Show("导入文件成功!");
                 }
@@ -1146,15 +1146,15 @@ namespace Pdd
                 if (s1.ShowDialog() == DialogResult.OK)
                 {
                     StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
-                    string domin = "";
+                    string content = "";
                     for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                     {
                         if (Convert.ToBoolean(dgv_UrlCaiji.Rows[i].Cells[1].Value))//商品标题
                         {
-                            domin += dgv_UrlCaiji.Rows[i].Cells[2].Value + "\r\n";
+                            content += dgv_UrlCaiji.Rows[i].Cells[2].Value + "\r\n";
                         }
                     }
-                    sw.Write(domin);
+                    sw.Write(content);
                     sw.Close();
                     MessageBox.Show("导入文件成功!");
                 }
@@ -1174,15 +1174,15 @@ namespace Pdd
                     if (s1.ShowDialog() == DialogResult.OK)
                     {
                         StreamWriter sw = new StreamWriter(s1.FileName, false, Encoding.Default);
-                        string domin = "";
+                        string content = "";
                         for (int i = 0; i < dgv_UrlCaiji.Rows.Count; i++)
                         {
                             if (Convert.ToBoolean(dgv_UrlCaiji.Rows[i].Cells[1].Value))//商品地址
                             {
-                                domin += dgv_UrlCaiji.Rows[i].Cells[3].Value + "======" + dgv_UrlCaiji.Rows[i].Cells[2].Value + "\r\n";
+                                content += dgv_UrlCaiji.Rows[i].Cells[3].Value + "======" + dgv_UrlCaiji.Rows[i].Cells[2].Value + "\r\n";
                             }
                         }
-                        sw.Write(domin);
+                        sw.Write(content);
                         sw.Close();
                         MessageBox.Show("导入文件成功!");
                     }
@@ -1516,9 +1516,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -1564,15 +1564,15 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -1647,9 +1647,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -1687,15 +1687,15 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -1717,9 +1717,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -1760,15 +1760,15 @@ namespace Pdd
                     {
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://detail.1688.com/offer/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -1839,9 +1839,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -2161,8 +2161,8 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://detail.1688.com/offer/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
 
@@ -2170,7 +2170,7 @@ namespace Pdd
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -2244,9 +2244,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -2461,8 +2461,8 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://detail.1688.com/offer/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
 
@@ -2470,7 +2470,7 @@ namespace Pdd
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -2606,9 +2606,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -2645,15 +2645,15 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.taobao.com/item.htm?id=" + goodList[j].goods_id + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
@@ -2732,9 +2732,9 @@ namespace Pdd
         {
             try
             {
-                uplable inv = new uplable(Update_lbl);
-                upBtn inv1 = new upBtn(upbtn_state);
-                BingDv inv2 = new BingDv(Bing_dv);
+                uplable updateLabel = new uplable(Update_lbl);
+                upBtn setButtons = new upBtn(upbtn_state);
+                BingDv bindGrid = new BingDv(Bing_dv);
 
                 int yema = 0;
                 string state = "1";
@@ -2919,15 +2919,15 @@ namespace Pdd
                         if (stop_state == "1") return;
                         List<string> rStrnew = new List<string>();
                         rStrnew.Add("https://item.jd.com/" + goodList[j].goods_id + ".html" + split_str1 + goodList[j].title + split_str1 + goodList[j].price);
-                        this.Invoke(inv2, new object[] { rStrnew, "" });
-                        this.Invoke(inv, new object[] { yema.ToString(), 0 });
+                        this.Invoke(bindGrid, new object[] { rStrnew, "" });
+                        this.Invoke(updateLabel, new object[] { yema.ToString(), 0 });
                     }
                 }
                 state = "1";
                 if (state == "1")
                 {
                     zhuaqu_state = "1";
-                    this.Invoke(inv1, new object[] { true });
+                    this.Invoke(setButtons, new object[] { true });
                 }
             }
             catch (Exception ex)
