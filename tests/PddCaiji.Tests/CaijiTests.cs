@@ -18,7 +18,7 @@ using Xunit;
 namespace PddCaiji.Tests
 {
     /// <summary>
-    /// Jobs C1 to C12 of the main program, driven through its window as a user drives it.
+    /// The jobs of the main program, driven through its window as a user drives it.
     /// </summary>
     public class CaijiTests
     {
@@ -171,10 +171,10 @@ namespace PddCaiji.Tests
             return Ui.On(w, () => C<ListView>(w, "lv_goodsinfo").SelectedIndices.Cast<int>().OrderBy(i => i).ToArray());
         }
 
-        // ---------- C1 start ----------
+        // ---------- start ----------
 
         [Fact]
-        public void C1_start_creates_its_files_opens_the_window_and_the_expiry_check_closes_it()
+        public void start_creates_its_files_opens_the_window_and_the_expiry_check_closes_it()
         {
             string config = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
             string build = Path.Combine(StandIns.Root, "src", "PddCaiji", "bin", config, "net48");
@@ -201,7 +201,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C1_load_fills_the_window_from_the_settings_the_ini_file_and_the_dialup_connections()
+        public void load_fills_the_window_from_the_settings_the_ini_file_and_the_dialup_connections()
         {
             Fm_Caiji w = CaijiApp.Main;
             Ui.On(w, () =>
@@ -220,10 +220,10 @@ namespace PddCaiji.Tests
             });
         }
 
-        // ---------- C2 shop list ----------
+        // ---------- shop list ----------
 
         [Fact]
-        public void C2_shop_list_adds_imports_deletes_and_clears_links()
+        public void shop_list_adds_imports_deletes_and_clears_links()
         {
             Fm_Caiji w = Window();
             AddShop(w, Shop);
@@ -243,10 +243,10 @@ namespace PddCaiji.Tests
             Assert.Empty(Rows(w, "lv_wangwanghao"));
         }
 
-        // ---------- C3 collection ----------
+        // ---------- collection ----------
 
         [Fact]
-        public void C3_start_fetches_a_token_looks_the_shops_up_and_lists_their_goods()
+        public void start_fetches_a_token_looks_the_shops_up_and_lists_their_goods()
         {
             Helper.SaveValue("zndz_token", "");
             Helper.SaveValue("cookie_zndz", "");
@@ -267,7 +267,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C3_page_range_needs_both_pages_in_order_and_collects_only_those_pages()
+        public void page_range_needs_both_pages_in_order_and_collects_only_those_pages()
         {
             Fm_Caiji w = Window();
             AddShop(w, Shop);
@@ -299,7 +299,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C3_per_shop_and_total_limits_end_the_collection()
+        public void per_shop_and_total_limits_end_the_collection()
         {
             Fm_Caiji w = Window();
             Type(w, "txt_DpDaoNum", "2");
@@ -324,7 +324,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C3_an_expired_cookie_is_renewed_from_the_update_server()
+        public void an_expired_cookie_is_renewed_from_the_update_server()
         {
             Helper.SaveValue("zndz_token", "expired");
             Helper.SaveValue("cookie_zndz", "SID=expired");
@@ -335,7 +335,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C3_sort_radios_show_their_tip_and_order_the_goods()
+        public void sort_radios_show_their_tip_and_order_the_goods()
         {
             Fm_Caiji w = Window();
             Ui.Begin(w, () => C<RadioButton>(w, "rb_order3").Checked = true);
@@ -353,7 +353,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C3_an_unknown_shop_collects_nothing()
+        public void an_unknown_shop_collects_nothing()
         {
             Fm_Caiji w = Window();
             AddShop(w, "https://nosuchshop.taobao.com/");
@@ -361,10 +361,10 @@ namespace PddCaiji.Tests
             Assert.Empty(Rows(w, "lv_goodsinfo"));
         }
 
-        // ---------- C4 stop ----------
+        // ---------- stop ----------
 
         [Fact]
-        public void C4_stop_ends_the_running_collection_at_the_next_item()
+        public void stop_ends_the_running_collection_at_the_next_item()
         {
             Fm_Caiji w = Window();
             Ui.On(w, () => C<ComboBox>(w, "cb_kd_name").Text = "宽带连接");
@@ -381,10 +381,10 @@ namespace PddCaiji.Tests
             Assert.Equal(2, Rows(w, "lv_goodsinfo").Count);
         }
 
-        // ---------- C5 save to a file ----------
+        // ---------- save to a file ----------
 
         [Fact]
-        public void C5_collected_links_are_appended_to_the_local_text_file_instead_of_listed()
+        public void collected_links_are_appended_to_the_local_text_file_instead_of_listed()
         {
             string file = Path.Combine(CaijiApp.Dir, "导出文件", "商品链接保存到本地.txt");
             if (Directory.Exists(Path.GetDirectoryName(file)))
@@ -399,12 +399,12 @@ namespace PddCaiji.Tests
             Assert.Equal(Links(ShopIds), File.ReadAllLines(file));
         }
 
-        // ---------- C6 free shipping ----------
+        // ---------- free shipping ----------
 
         [Theory]
         [InlineData("2", new[] { "612300000101", "612300000103", "612300000105" })]
         [InlineData("1", new[] { "612300000102", "612300000104", "612300000106" })]
-        public void C6_free_shipping_filter_lists_free_or_not_free_goods(string baoYouType, string[] ids)
+        public void free_shipping_filter_lists_free_or_not_free_goods(string baoYouType, string[] ids)
         {
             Fm_Caiji w = Window();
             Helper.SaveValue("cb_OnlyCaiji", "1");
@@ -414,7 +414,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C6_the_detail_fetcher_opens_https_sends_added_headers_and_reports_a_failed_send()
+        public void the_detail_fetcher_opens_https_sends_added_headers_and_reports_a_failed_send()
         {
             string detail = "acs.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22612300000101%22%7D";
             Assert.Contains("调用成功", new Wininet86().GetHtml("https://" + detail, "utf-8"));
@@ -453,10 +453,10 @@ namespace PddCaiji.Tests
             }
         }
 
-        // ---------- C7 dial-up ----------
+        // ---------- dial-up ----------
 
         [Fact]
-        public void C7_manual_dial_saves_the_account_and_connects_and_hang_up_disconnects()
+        public void manual_dial_saves_the_account_and_connects_and_hang_up_disconnects()
         {
             Fm_Caiji w = Window();
             Ui.On(w, () => C<ComboBox>(w, "cb_kd_name").Text = "我的宽带");
@@ -480,7 +480,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C7_automatic_redial_reconnects_every_n_goods_while_collecting()
+        public void automatic_redial_reconnects_every_n_goods_while_collecting()
         {
             Fm_Caiji w = Window();
             Click(w, "button1");
@@ -497,10 +497,10 @@ namespace PddCaiji.Tests
             Assert.Equal(new[] { "宽带连接" }, RasConnection.GetActiveConnections().Select(c => c.EntryName));
         }
 
-        // ---------- C8 goods list ----------
+        // ---------- goods list ----------
 
         [Fact]
-        public void C8_goods_menu_selects_inverts_deletes_exports_copies_and_clears()
+        public void goods_menu_selects_inverts_deletes_exports_copies_and_clears()
         {
             Fm_Caiji w = Window();
             List<string[]> rows = CollectShop(w);
@@ -524,7 +524,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C8_selected_rows_are_exported_and_copied_alone()
+        public void selected_rows_are_exported_and_copied_alone()
         {
             Fm_Caiji w = Window();
             List<string[]> rows = CollectShop(w);
@@ -538,7 +538,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C8_double_click_opens_the_link_and_the_price_header_sorts_up_then_down()
+        public void double_click_opens_the_link_and_the_price_header_sorts_up_then_down()
         {
             Fm_Caiji w = Window();
             CollectShop(w);
@@ -555,10 +555,10 @@ namespace PddCaiji.Tests
             Assert.Equal("1", Column(w, 0)[0]);
         }
 
-        // ---------- C9 second-pass filters ----------
+        // ---------- second-pass filters ----------
 
         [Fact]
-        public void C9_price_keyword_and_title_filters_rework_the_list()
+        public void price_keyword_and_title_filters_rework_the_list()
         {
             Fm_Caiji w = Window();
             CollectShop(w);
@@ -583,7 +583,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C9_filters_take_one_price_bound_alone_and_ask_for_missing_input()
+        public void filters_take_one_price_bound_alone_and_ask_for_missing_input()
         {
             Fm_Caiji w = Window();
             CollectShop(w);
@@ -602,10 +602,10 @@ namespace PddCaiji.Tests
             Assert.Equal(new[] { "1", "2" }, Column(w, 0));
         }
 
-        // ---------- C10 settings ----------
+        // ---------- settings ----------
 
         [Fact]
-        public void C10_every_setting_is_saved_as_it_changes_and_shown_at_the_next_start()
+        public void every_setting_is_saved_as_it_changes_and_shown_at_the_next_start()
         {
             Fm_Caiji w = Window();
             string[] boxes = { "txt_jiage1", "txt_jiage2", "txt_Cj_jiage1", "txt_Cj_jiage2", "txt_xL1", "txt_xL2", "txt_DpDaoNum", "txt_keyDaoNum", "txt_TotalDaoNum", "tb_chengtuanjia1", "tb_chengtuanjia2", "tb_yongjin1", "tb_yongjin2", "tb_start_tk_rate", "tb_end_tk_rate", "tb_coupon_amount", "tb_coupon_amount2" };
@@ -639,7 +639,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C10_number_boxes_take_digits_backspace_and_one_dot()
+        public void number_boxes_take_digits_backspace_and_one_dot()
         {
             Fm_Caiji w = Window();
             MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -662,7 +662,7 @@ namespace PddCaiji.Tests
             }
         }
 
-        // ---------- C11 keyword goods search ----------
+        // ---------- keyword goods search ----------
 
         private static JObject Search(Fm_Caiji w, string keyword, string page)
         {
@@ -692,7 +692,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C11_goods_search_sends_the_saved_filters_signed_and_reads_the_goods_page()
+        public void goods_search_sends_the_saved_filters_signed_and_reads_the_goods_page()
         {
             Fm_Caiji w = KeywordWindow();
             Ui.On(w, () => C<ComboBox>(w, "comboBox1").SelectedIndex = 3);
@@ -736,7 +736,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void C11_ranges_merchant_types_brand_and_sort_narrow_the_search()
+        public void ranges_merchant_types_brand_and_sort_narrow_the_search()
         {
             Fm_Caiji w = KeywordWindow();
             Narrow(w, new long[] { 880000002, 880000003 }, "tb_chengtuanjia1", "50", "tb_chengtuanjia2", "90");
@@ -757,10 +757,10 @@ namespace PddCaiji.Tests
             Assert.Equal(new long[] { 880000003, 880000002 }, Ids(Search(w, "连衣裙", "1")));
         }
 
-        // ---------- C12 links out ----------
+        // ---------- links out ----------
 
         [Fact]
-        public void C12_tutorial_upgrade_and_help_open_the_browser_and_the_folder_opens_in_the_explorer()
+        public void tutorial_upgrade_and_help_open_the_browser_and_the_folder_opens_in_the_explorer()
         {
             Fm_Caiji w = Window();
             Click(w, "btn_JiaoCheng");

@@ -13,7 +13,7 @@ using Xunit;
 namespace PddCaiji.Tests
 {
     /// <summary>
-    /// Jobs U1 to U5 of the link grabber, driven through its window and the browser stand-in.
+    /// The jobs of the link grabber, driven through its window and the browser stand-in.
     /// </summary>
     public class UrlCaijiTests
     {
@@ -129,10 +129,10 @@ namespace PddCaiji.Tests
             return w;
         }
 
-        // ---------- U1 start ----------
+        // ---------- start ----------
 
         [Fact]
-        public void U1_start_shows_the_browser_on_its_start_page_and_reads_the_cookies_of_each_load()
+        public void start_shows_the_browser_on_its_start_page_and_reads_the_cookies_of_each_load()
         {
             Fm_UrlCaiji w = UrlCaijiApp.Main;
             WaitPage(w, "https://www.taobao.com/");
@@ -144,10 +144,10 @@ namespace PddCaiji.Tests
             Assert.Contains("sid_taobao=", Helper.GetValue("cookie"));
         }
 
-        // ---------- U2 navigation ----------
+        // ---------- navigation ----------
 
         [Fact]
-        public void U2_address_box_back_forward_paste_clear_and_site_buttons_navigate()
+        public void address_box_back_forward_paste_clear_and_site_buttons_navigate()
         {
             Fm_UrlCaiji w = Window();
             Go(w, "https://s.taobao.com/search?q=abc");
@@ -180,7 +180,7 @@ namespace PddCaiji.Tests
             }
         }
 
-        // ---------- U3 grabbing ----------
+        // ---------- grabbing ----------
 
         [Theory]
         [InlineData("https://s.taobao.com/search?q=连衣裙", "btn_zhuaQuKey", 2, "夏季碎花连衣裙女中长款", "https://item.taobao.com/item.htm?id=634500000301", "25.80")]
@@ -192,7 +192,7 @@ namespace PddCaiji.Tests
         [InlineData("https://wxb.1688.com/list.html?key=毛巾", "btn_zhuaqu1688pj", 2, "竹纤维毛巾两条装", "https://detail.1688.com/offer/600300000801.html", "9.90")]
         [InlineData("http://www.dataoke.com/qlist/", "btn_zhuqudtk", 3, "网红手机支架桌面懒人", "https://item.taobao.com/item.htm?id=667800000901", "9.90")]
         [InlineData("https://search.jd.com/Search?keyword=手机", "btn_zhuaqujd", 2, "青柚5G智能手机 8GB+128GB", "https://item.jd.com/100012345601.html", "1299.00")]
-        public void U3_grab_buttons_list_the_goods_of_the_page_shown(string url, string button, int count, string title, string link, string price)
+        public void grab_buttons_list_the_goods_of_the_page_shown(string url, string button, int count, string title, string link, string price)
         {
             Fm_UrlCaiji w = Window();
             Go(w, url);
@@ -205,10 +205,10 @@ namespace PddCaiji.Tests
             Assert.Equal("正在抓取第1页，请等待...", Ui.On(w, () => C<Label>(w, "lbl_jindu").Text));
         }
 
-        // ---------- U4 grid work ----------
+        // ---------- grid work ----------
 
         [Fact]
-        public void U4_grid_cells_selection_buttons_confirm_and_exports_work_on_the_checked_rows()
+        public void grid_cells_selection_buttons_confirm_and_exports_work_on_the_checked_rows()
         {
             Fm_UrlCaiji w = GrabShopPage();
             CellClick(w, 1, 0);
@@ -248,7 +248,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void U4_price_keyword_and_title_filters_rework_the_grid()
+        public void price_keyword_and_title_filters_rework_the_grid()
         {
             Fm_UrlCaiji w = GrabShopPage();
             Ui.Begin(w, () => C<Button>(w, "btn_Shaixuan").PerformClick());
@@ -287,7 +287,7 @@ namespace PddCaiji.Tests
         }
 
         [Fact]
-        public void U4_a_running_grab_pauses_resumes_and_stops()
+        public void a_running_grab_pauses_resumes_and_stops()
         {
             Fm_UrlCaiji w = Window();
             Go(w, ShopPage);
@@ -319,10 +319,10 @@ namespace PddCaiji.Tests
             Assert.True(rows < 800);
         }
 
-        // ---------- U5 tutorial ----------
+        // ---------- tutorial ----------
 
         [Fact]
-        public void U5_tutorial_link_opens_the_browser_when_started_with_arguments()
+        public void tutorial_link_opens_the_browser_when_started_with_arguments()
         {
             Fm_UrlCaiji w = UrlCaijiApp.Main;
             Ui.On(w, () =>
