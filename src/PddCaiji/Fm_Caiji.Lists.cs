@@ -694,7 +694,7 @@ namespace PddCaiji
                 if (Program.args_list[2] == "0")
                 {
                     //根据过滤词过滤宝贝
-                    string bl1 = "";
+                    string matched = "";
                     string guolv_str = txt_guolv.Text.Trim(' ').Replace("\r\n", "\n").Replace("\n", "\r\n");
 
                     List<string> key_list = new List<string>();
@@ -711,7 +711,7 @@ namespace PddCaiji
 
                             for (int i = lv_goodsinfo.Items.Count - 1; i >= 0; i--)
                             {
-                                bl1 = "";
+                                matched = "";
                                 int index_j = lv_goodsinfo.Items[i].Index;
                                 string goodstitle_strpdd = lv_goodsinfo.Items[i].SubItems[1].Text;
 
@@ -719,11 +719,11 @@ namespace PddCaiji
                                 {
                                     if (goodstitle_strpdd.Contains(key_list[ii]))
                                     {
-                                        bl1 = "1";
+                                        matched = "1";
                                     }
                                 }
 
-                                if (bl1 == "1")
+                                if (matched == "1")
                                 {
                                     lv_goodsinfo.Items.RemoveAt(index_j);
                                 }

@@ -209,7 +209,7 @@ namespace Wininet86Helper
 
             // The headers added with AddHeader, one "name: value" line each.
             string headers = string.Concat(headerList.Select(h => h.Key + ": " + h.Value + "\r\n"));
-            bool hrequest2 = HttpSendRequest(hrequest, headers, (uint)headers.Length, 0, 0);
+            bool sent = HttpSendRequest(hrequest, headers, (uint)headers.Length, 0, 0);
 
             int g_ciLen;
             int dwByteRead;
@@ -242,10 +242,10 @@ namespace Wininet86Helper
 
             // Handles are closed in reverse order of opening (request, then connection, then
             // session), so each one closes before the parent it was created from.
-            var c2 = InternetCloseHandle(hrequest);
-            var c1 = InternetCloseHandle(hConnect);
-            var c = InternetCloseHandle(hOpen);
-            if (!hrequest2)
+            InternetCloseHandle(hrequest);
+            InternetCloseHandle(hConnect);
+            InternetCloseHandle(hOpen);
+            if (!sent)
             {
                 throw new System.Net.WebException("HttpSendRequest failed: " + url);
             }

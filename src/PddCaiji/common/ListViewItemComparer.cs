@@ -129,10 +129,9 @@ namespace PddCaiji.common
         private bool Judge_isNum(string str)
         {
             bool isnum = false;
-            double num = 0;
             try
             {
-                num = Convert.ToDouble(str);
+                Convert.ToDouble(str);
                 isnum = true;
             }
             catch (Exception)
