@@ -156,7 +156,9 @@ namespace Pdd
         #region//读取cookie
         private void visitor_SendCookie(CefSharp.Cookie obj)
         {
+            System.Net.Cookie ck = new System.Net.Cookie(obj.Name, obj.Value);
             ltcook = ltcook + obj.Name + "=" + obj.Value + "; ";
+            ck.Domain = obj.Domain;
             cookieStr = cookieStr + obj.Name + "=" + obj.Value + "; ";
         }
         #endregion
