@@ -5,6 +5,7 @@
  * InternetReadFile. A request opened with INTERNET_FLAG_SECURE names an https address, which only
  * the proxy can fetch: this stand-in speaks no TLS itself.
  */
+#include <errno.h>
 #include <netdb.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -35,6 +36,7 @@ static int connect_to(const char *host, uint32_t port)
     struct timeval timeout = { 30, 0 };
     char service[16];
     int fd = -1;
+    int connected;
 
     hints.ai_family = AF_UNSPEC;
     hints.ai_socktype = SOCK_STREAM;
@@ -50,7 +52,12 @@ static int connect_to(const char *host, uint32_t port)
         {
             setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &timeout, sizeof timeout);
             setsockopt(fd, SOL_SOCKET, SO_SNDTIMEO, &timeout, sizeof timeout);
-            if (connect(fd, each->ai_addr, each->ai_addrlen) != 0)
+            /* Broken into by a signal (see HttpSendRequest), the connection goes on: connect is
+               asked again until it reports the connection made or failed. */
+            while ((connected = connect(fd, each->ai_addr, each->ai_addrlen)) != 0 && (errno == EINTR || errno == EALREADY))
+            {
+            }
+            if (connected != 0 && errno != EISCONN)
             {
                 close(fd);
                 fd = -1;
@@ -154,13 +161,22 @@ int32_t HttpSendRequest(void *request, const char *headers, uint32_t headersLeng
     length = sprintf(message, "%s %s%s%s HTTP/1.0\r\nHost: %s\r\n%sConnection: close\r\n\r\n", handle->verb,
                      proxy == NULL ? "" : handle->secure ? "https://" : "http://", proxy != NULL ? authority : "",
                      handle->path, authority, headers);
-    while (i < (size_t)length && (n = send(fd, message + i, (size_t)length - i, MSG_NOSIGNAL)) > 0)
+    /* A signal, such as the runtime stopping the threads for garbage collection, breaks into a send
+       or a wait with EINTR (the sockets have timeouts, so the calls are not restarted): try again. */
+    while (i < (size_t)length && ((n = send(fd, message + i, (size_t)length - i, MSG_NOSIGNAL)) > 0 || (n < 0 && errno == EINTR)))
     {
-        i += (size_t)n;
+        i += n > 0 ? (size_t)n : 0;
     }
-    while (i == (size_t)length && (n = recv(fd, chunk, sizeof chunk, 0)) > 0
-           && (grown = realloc(response, used + (size_t)n)) != NULL)
+    while (i == (size_t)length && ((n = recv(fd, chunk, sizeof chunk, 0)) > 0 || (n < 0 && errno == EINTR)))
     {
+        if (n < 0)
+        {
+            continue;
+        }
+        if ((grown = realloc(response, used + (size_t)n)) == NULL)
+        {
+            break;
+        }
         response = grown;
         memcpy(response + used, chunk, (size_t)n);
         used += (size_t)n;
